@@ -1,0 +1,186 @@
+using System;
+using System.Collections.Generic;
+using System.Net;
+using System.Threading;
+using UnityEngine;
+using EasyAR;
+
+/// <summary>
+/// Tracks one worker thread per download and checks them each frame, dropping the ones whose
+/// download has finished.
+/// </summary>
+public class ThreadTest : MonoBehaviour {
+	private static ThreadTest instant;
+	//用来管理加载资源线程
+	Dictionary<BundleThread, Thread> bundle; 
+	Dictionary<VideoThread, Thread> video; 
+	private ThreadTest(){
+		
+	}
+	void Awake(){
+		instant = this;
+	}
+	public static ThreadTest Getinstant(){
+		if (instant == null) {
+			instant=new ThreadTest();
+		}
+		return instant;
+	}
+	
+	void Start () {
+		bundle = new Dictionary<BundleThread, Thread>();
+		video=new Dictionary<VideoThread, Thread>();
+		
+	}
+	/// <summary>
+	/// The thread only starts the download. WebClient then runs it asynchronously, and completion
+	/// is reported through the k flag.
+	/// </summary>
+	public void LoadBundle(string _urls, string _localPath,Info fo){
+		BundleThread k = new BundleThread (_urls, _localPath,fo);
+		
+		Thread threadk = new Thread (k.DownLoadImage);
+		threadk.Start ();
+		// The dictionaries are created in Start, so calls that come earlier find them null.
+		bundle.Add (k, threadk);
+	}
+	void Update () {
+		if (bundle.Count > 0) {
+			// Keys are copied first because entries cannot be removed from a dictionary while
+			// enumerating it.
+			BundleThread[] _key=new BundleThread[bundle.Count];
+			bundle.Keys.CopyTo(_key,0);
+			for(int i=0;i<bundle.Count;i++){
+				if(bundle.ContainsKey(_key[i])){
+				
+				// k is set on a WebClient callback thread. The entry is removed here, on Unity's
+				// main thread.
+				if(_key[i].k){
+					bundle[_key[i]].Abort();
+					bundle.Remove(_key[i]);
+					Debug.Log("guanbixiancheng");
+				}
+				}
+			}
+		}
+		
+		if (video.Count > 0) {
+			VideoThread[] _key=new VideoThread[video.Count];
+			video.Keys.CopyTo(_key,0);
+			for(int i=0;i<video.Count;i++){
+				if(video.ContainsKey(_key[i])){
+					if(_key[i].k){
+						video[_key[i]].Abort();
+						video.Remove(_key[i]);
+						Debug.Log("guanbixiancheng");
+					}
+				}
+			}
+		}
+
+	}
+	/// <summary>
+	/// Same pattern as LoadBundle, for a video that starts once its file has been saved to
+	/// _localPath.
+	/// </summary>
+	public void LoadVideo(string _urls, string _localPath, VideoPlayerBehaviour video ){
+		VideoThread k = new VideoThread (_urls, _localPath,video);
+		
+		Thread threadk = new Thread (k.DownLoadImage);
+		threadk.Start ();
+		this.video.Add (k, threadk);
+	}
+}
+/// <summary>
+/// 下载模型线程
+/// </summary>
+public class BundleThread{
+	public string _url;
+	public string _filePath;
+	private DownLoadManager download;
+	private Info fo;
+	/// <summary>
+	/// Set on completion of any kind, because the handler does not look at e.Error or e.Cancelled.
+	/// </summary>
+	public bool k;//判断线程是否下载完成
+	public BundleThread(string url,string filePath,Info fo){
+		_url = url;
+		this._filePath = filePath;
+		this.download = DownLoadManager.GetInstance();
+		this.fo = fo;
+		k = false;
+		
+	}
+	public void DownLoadImage(){
+		WebClient webclient = new WebClient ();
+		webclient.DownloadProgressChanged += new DownloadProgressChangedEventHandler (c_DownloadProgressChanged);
+		webclient.DownloadFileCompleted += new System.ComponentModel.AsyncCompletedEventHandler (c_AsyncCompletedEventHandler);
+		// _url must be an absolute URI, since new Uri throws otherwise.
+		webclient.DownloadFileAsync (new Uri (_url), _filePath);
+	}
+
+	void c_AsyncCompletedEventHandler(object sender,System.ComponentModel.AsyncCompletedEventArgs e)
+	{
+		// Runs on a WebClient thread. It only hands over the Info and sets flags for the main
+		// thread to act on.
+		download.foo=fo;
+		download.complte = true;
+		k = true;
+		UnityEngine.Debug.Log("xiaziawancheng");
+	}
+	void c_DownloadProgressChanged(object sender, DownloadProgressChangedEventArgs e)
+	{
+		// ProgressPercentage ranges from 0 to 100.
+		download.timejindu = e.ProgressPercentage;
+		Debug.Log(e.ProgressPercentage);
+
+	}
+	void OnDestory(){
+		_url = null;
+		_filePath = null;
+		download = null;
+
+}
+}
+/// <summary>
+/// 播放视频线程
+/// </summary>
+public class VideoThread{
+	public string _url;
+	public string _filePath;
+	private VideoPlayerBehaviour _video;
+	public bool k;//判断线程是否下载完成
+	public VideoThread(string url,string filePath,VideoPlayerBehaviour video){
+		_url = url;
+		this._filePath = filePath;
+		this._video = video;
+		k = false;
+		
+	}
+	public void DownLoadImage(){
+		WebClient webclient = new WebClient ();
+		webclient.DownloadProgressChanged += new DownloadProgressChangedEventHandler (c_DownloadProgressChanged);
+		webclient.DownloadFileCompleted += new System.ComponentModel.AsyncCompletedEventHandler (c_AsyncCompletedEventHandler);
+		webclient.DownloadFileAsync (new Uri (_url), _filePath);
+	}
+	
+	void c_AsyncCompletedEventHandler(object sender,System.ComponentModel.AsyncCompletedEventArgs e)
+	{
+		// Playback is requested only through the startPlay flag. No Unity call is made from this
+		// thread.
+		_video.startPlay=true;
+		k = true;
+		UnityEngine.Debug.Log("xiaziawancheng");
+	}
+	void c_DownloadProgressChanged(object sender, DownloadProgressChangedEventArgs e)
+	{
+		Debug.Log(e.ProgressPercentage);
+		
+	}
+	void OnDestory(){
+		_url = null;
+		_filePath = null;
+		_video = null;
+		
+	}
+}

@@ -1,0 +1,15 @@
+using UnityEngine;
+
+public class animator : MonoBehaviour {
+
+	void Start () {
+        
+	
+	}
+	
+	void Update () {
+	
+	}
+
+    
+}
