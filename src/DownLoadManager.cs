@@ -2,7 +2,6 @@ using UnityEngine;
 using System.Collections;
 using System.IO;
 using UnityEngine.UI;
-using Framework.Util;
 using EasyAR;
 
 public class Info

@@ -73,7 +73,7 @@ public class fireworktouchGai : MonoBehaviour {
 				switch (count) 
 				{
 					case 1:
-                        GameObject fire = Instantiate(fire1, firework.transform.position,Quaternion.identity) as GameObject;
+                        GameObject fire = Instantiate(this.fire1, firework.transform.position,Quaternion.identity) as GameObject;
                         fire.transform.parent = plane1.transform;
                         fire.AddComponent<fireworkmove>();
                         fire.GetComponent<fireworkmove>().endMarker = hit.point;
@@ -82,42 +82,42 @@ public class fireworktouchGai : MonoBehaviour {
                         Destroy(fire, 6f);
 					break;
 					case 2:
-                        GameObject fire1 = Instantiate(fire2, firework.transform.position,Quaternion.identity) as GameObject;
+                        GameObject fire1 = Instantiate(this.fire2, firework.transform.position,Quaternion.identity) as GameObject;
                         fire1.transform.parent = plane1.transform;
                         fire1.AddComponent<fireworkmove>();
                         fire1.GetComponent<fireworkmove>().endMarker = hit.point;
                         Destroy(fire1, 6f);
 					break;
 					case 3:
-                        GameObject fire2 = Instantiate(fire3, firework.transform.position, Quaternion.identity) as GameObject;
+                        GameObject fire2 = Instantiate(this.fire3, firework.transform.position, Quaternion.identity) as GameObject;
                         fire2.transform.parent = plane1.transform;
                         fire2.AddComponent<fireworkmove>();
                         fire2.GetComponent<fireworkmove>().endMarker = hit.point;
                         Destroy(fire2, 6f);
                         break;
 					case 4:
-                        GameObject fire3 = Instantiate(fire4, firework.transform.position, Quaternion.identity) as GameObject;
+                        GameObject fire3 = Instantiate(this.fire4, firework.transform.position, Quaternion.identity) as GameObject;
                         fire3.transform.parent = plane1.transform;
                         fire3.AddComponent<fireworkmove>();
                         fire3.GetComponent<fireworkmove>().endMarker = hit.point;
                         Destroy(fire3, 6f);
                         break;
 					case 5:
-                        GameObject fire4 = Instantiate(fire5, firework.transform.position, Quaternion.identity) as GameObject;
+                        GameObject fire4 = Instantiate(this.fire5, firework.transform.position, Quaternion.identity) as GameObject;
                         fire4.transform.parent = plane1.transform;
                         fire4.AddComponent<fireworkmove>();
                         fire4.GetComponent<fireworkmove>().endMarker = hit.point;
                         Destroy(fire4, 6f);
                         break;
 					case 6:
-                        GameObject fire5 = Instantiate(fire6, firework.transform.position, Quaternion.identity) as GameObject;
+                        GameObject fire5 = Instantiate(this.fire6, firework.transform.position, Quaternion.identity) as GameObject;
                         fire5.transform.parent = plane1.transform;
                         fire5.AddComponent<fireworkmove>();
                         fire5.GetComponent<fireworkmove>().endMarker = hit.point;
                         Destroy(fire5, 6f);
                         break;
 					case 7:
-                        GameObject fire6 = Instantiate(fire7, firework.transform.position, Quaternion.identity) as GameObject;
+                        GameObject fire6 = Instantiate(this.fire7, firework.transform.position, Quaternion.identity) as GameObject;
                         fire6.transform.parent = plane1.transform;
                         fire6.AddComponent<fireworkmove>();
 						fire6.GetComponent<fireworkmove>().endMarker = hit.point;
