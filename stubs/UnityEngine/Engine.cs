@@ -48,11 +48,27 @@ namespace UnityEngine
 			Random.InitState(1);
 		}
 
-		/// <summary>Puts an object laid out while Loading into the scene and wakes it.</summary>
-		public static void Load(GameObject go)
+		/// <summary>Puts objects laid out while Loading into the scene, then wakes them, as a scene loads.</summary>
+		public static void Load(params GameObject[] loaded)
 		{
-			if (!roots.Contains(go) && go.transform.parent == null) roots.Add(go);
-			ActivationChanged(go, false);
+			foreach (GameObject go in loaded)
+				if (!roots.Contains(go) && go.transform.parent == null) roots.Add(go);
+			foreach (GameObject go in loaded) ActivationChanged(go, false);
+		}
+
+		/// <summary>The host's side: an object in the scene by name or path "a/b", inactive ones included.</summary>
+		public static GameObject Find(string path)
+		{
+			string[] parts = path.Split('/');
+			foreach (GameObject go in SceneObjects())
+			{
+				if (go.name != parts[parts.Length - 1]) continue;
+				Transform t = go.transform;
+				int i = parts.Length - 1;
+				while (i > 0 && t.parentTr != null && t.parentTr.name == parts[i - 1]) { t = t.parentTr; i--; }
+				if (i == 0) return go;
+			}
+			return null;
 		}
 
 		internal static void Created(GameObject go) { if (!Loading) roots.Add(go); }
