@@ -46,8 +46,9 @@ namespace Example
 			bundles.AddComponent<BundleManager>().loading = Hidden(Obj("loading", bundles));
 
 			GameObject music = Music();
+			GameObject tools = ToolsScene.Build();
 			return new[] { manager, tracker, cameraManager, ui, root, augmenter, sound, picture,
-				downloads, threads, bundles, music };
+				downloads, threads, bundles, music, tools };
 		}
 
 		/// <summary>Music and narration (job 13): LoadSound hands its clips to SoundControl, SoundManager
