@@ -1,5 +1,6 @@
 // The AR scene as the app's main scene file holds it: the managers that the scripts find by name,
-// the camera, the UI, and the music and narration objects.
+// the camera, the UI, the image targets with their content, and the music and narration objects.
+using System.Linq;
 using EasyAR;
 using UnityEngine;
 using UnityEngine.UI;
@@ -26,6 +27,11 @@ namespace Example
 			GameObject ui = Obj("UIManager", null);
 			GameObject ui1 = Obj("UI1", ui);
 			Obj("Text", Obj("jindu", ui1)).AddComponent<Text>();
+			// fasongxiaoxi's panel, shown and hidden by two buttons (the scene file's click listeners).
+			GameObject message = Obj("Message", ui);
+			message.AddComponent<fasongxiaoxi>();
+			Obj("MessageButton", ui).AddComponent<Button>().onClick.AddListener(() => message.SetActive(true));
+			Obj("Close", message).AddComponent<Button>().onClick.AddListener(() => message.SetActive(false));
 
 			GameObject root = Obj("root", null);
 			GameObject arCamera = Obj("ARCamera", root, new Vector3(0, 0, -10));
@@ -45,10 +51,45 @@ namespace Example
 			GameObject bundles = Obj("BundleManager", null);
 			bundles.AddComponent<BundleManager>().loading = Hidden(Obj("loading", bundles));
 
+			GameObject replay = Obj("VideoReplay", null);
+			replay.AddComponent<VideoReplay>();
+
 			GameObject music = Music();
 			GameObject tools = ToolsScene.Build();
 			return new[] { manager, tracker, cameraManager, ui, root, augmenter, sound, picture,
-				downloads, threads, bundles, music, tools };
+				downloads, threads, bundles, replay, music, tools }.Concat(Targets()).ToArray();
+		}
+
+		/// <summary>The image targets (jobs 1-5), hidden until the tracker finds them. A target's content
+		/// comes from "&lt;name&gt;Android.bundle" (a model, or the mini scenes that the bundle assets "siji"
+		/// and "bianpao" stand for), from a video plane (ptvideo/tmvideo), or is laid out here.</summary>
+		static GameObject[] Targets()
+		{
+			AssetBundle.Register("siji", Host.Scenes["siji"]());
+			AssetBundle.Register("bianpao", Host.Scenes["bianpao"]());
+			Resources.Add("ptPlane", Obj("ptPlane", null).AddComponent<VideoPlayerBehaviour>().gameObject);
+			Resources.Add("tmPlane", Obj("tmPlane", null).AddComponent<VideoPlayerBehaviour>().gameObject);
+
+			// The flip board: Click names its two videos after the target ("movie1", "movie2").
+			GameObject movie = Target("movie");
+			GameObject board = Obj("board", movie);
+			board.AddComponent<Click>();
+			Box(board, new Vector3(4, 3, 0.1f));
+			foreach (string v in new[] { "video1", "video2" })
+				Obj(v, board).AddComponent<VideoPlayerBehaviour1>().gameObject.AddComponent<MeshRenderer>();
+			GameObject loop = Target("loop");
+			Obj("loopvideo", loop).AddComponent<VideoPlayerBehaviour_fd>().gameObject.AddComponent<MeshRenderer>();
+
+			return new[] { Target("demo"), Target("cow"), Target("ptvideo-a-b"), Target("tmvideo-a-b"),
+				Target("siji"), Target("bianpao"), movie, loop };
+		}
+
+		static GameObject Target(string name)
+		{
+			GameObject target = Hidden(Obj(name, null));
+			target.AddComponent<EasyImageTargetBehaviour>();
+			target.AddComponent<ObjectControl>();
+			return target;
 		}
 
 		/// <summary>Music and narration (job 13): LoadSound hands its clips to SoundControl, SoundManager

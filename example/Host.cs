@@ -68,6 +68,7 @@ namespace Example
 			{
 				case "wait": Engine.Wait(F(a[1])); break;
 				case "frames": Engine.Frames(int.Parse(a[1])); break;
+				case "sleep": Sleep(F(a[1])); break;
 				case "tap": Tap(F(a[1]), F(a[2]), 1); break;
 				case "doubletap": Tap(F(a[1]), F(a[2]), 1); Engine.Frames(3); Tap(F(a[1]), F(a[2]), 2); break;
 				case "hold": Hold(F(a[1]), F(a[2])); break;
@@ -80,6 +81,7 @@ namespace Example
 				case "click": Find(a[1]).GetComponent<Button>().onClick.Invoke(); break;
 				case "orient": Screen.orientation = (ScreenOrientation)Enum.Parse(typeof(ScreenOrientation), a[1]); break;
 				case "gyro": SystemInfo.supportsGyroscope = a[1] == "on"; break;
+				case "record": cn.sharerec.ShareREC.available = a[1] == "on"; break;
 				case "load": Load(a[1]); break;
 				case "show": Engine.Print(Show(Find(a[1]))); break;
 				default: Engine.Print("unknown command: " + a[0]); break;
@@ -87,6 +89,18 @@ namespace Example
 		}
 
 		static float F(string s) { return float.Parse(s, CultureInfo.InvariantCulture); }
+
+		/// <summary>Runs the frames of `wait` at the real pace, so that downloads (real HTTP on other
+		/// threads) can go on meanwhile, as they do beside the Unity player.</summary>
+		static void Sleep(float seconds)
+		{
+			System.Diagnostics.Stopwatch clock = System.Diagnostics.Stopwatch.StartNew();
+			for (int i = 1; i <= Math.Ceiling(seconds / Time.deltaTime - 1e-3); i++)
+			{
+				Engine.Frame();
+				System.Threading.Thread.Sleep(Math.Max(0, (int)(i * Time.deltaTime * 1000 - clock.ElapsedMilliseconds)));
+			}
+		}
 
 		static void Send(string[] a)
 		{

@@ -15,6 +15,8 @@ namespace Example
 			if (Directory.Exists(Path.Combine(here, "data")))
 				foreach (string f in Directory.GetFiles(Path.Combine(here, "data")))
 					File.Copy(f, Path.Combine(data, Path.GetFileName(f)));
+			// The folder that TakePicture writes its photo to, made by the Android app.
+			Directory.CreateDirectory("/storage/emulated/0/GaldaTia/file");
 			using (Host host = new Host(data, Path.Combine(here, "server")))
 			using (TextReader input = args.Length > 0 ? File.OpenText(args[0]) : Console.In)
 				host.RunAll(input);

@@ -1,13 +1,38 @@
-// Laid out by its job's issue.
+// The AR scene's tools (jobs 14-16; TakePicture sits on the scene's "Takepicture" object): the
+// screen recorder, the gyro camera mode, the panel that hides the model, and the small helpers.
 using UnityEngine;
+using UnityEngine.UI;
+using static Example.Build;
 
 namespace Example
 {
+	/// <summary>A scene-wide component found through SingletonObject: ToolsRoot.Instance.</summary>
+	public class ToolsRoot : SingletonObject<ToolsRoot> { }
+
 	public static class ToolsScene
 	{
 		public static GameObject Build()
 		{
-			return new GameObject("Tools");
+			GameObject tools = Obj("Tools", null);
+			tools.AddComponent<ToolsRoot>();
+			Obj("ShareREC", tools).AddComponent<ShareRECControl>();
+
+			// The model and its plane, which the panel's first button hides.
+			GameObject model = Obj("Model", tools);
+			model.AddComponent<MeshRenderer>();
+			model.AddComponent<SetRenderQueue>().Queue = 3000;
+			model.AddComponent<animator>();
+			UIManager panel = Obj("Panel", tools).AddComponent<UIManager>();
+			panel.moxing = model;
+			panel.plane = Obj("Plane", tools);
+
+			// Gyro mode: hidden at start (Hide comes first), shown by its button; log prints its transform.
+			GameObject gyro = Obj("GyroMode", tools);
+			Hide hide = gyro.AddComponent<Hide>();
+			gyro.AddComponent<GyroAvailable>();
+			gyro.AddComponent<log>();
+			Obj("GyroButton", tools).AddComponent<Button>().onClick.AddListener(() => hide.IsHide(true));
+			return tools;
 		}
 	}
 }

@@ -1,6 +1,7 @@
 using UnityEngine;
 using System.Collections.Generic;
 using System;
+using EasyAR;
 
 
 
@@ -16,8 +17,19 @@ public class VideoReplay : MonoBehaviour {
 	}
 	//加入视频
 	public void PushVideo(GameObject video){
+		RePlayVideo.Add (video);
 	}
 	//重放视频
 	public void ReplayVideo(){
+		if (RePlayVideo.Count == 0) {
+			Communication.m_RePlayerFl ();
+			return;
+		}
+		foreach (GameObject video in RePlayVideo) {
+			VideoPlayerBaseBehaviour player = video.GetComponent<VideoPlayerBaseBehaviour> ();
+			player.Seek (0);
+			player.Play ();
+		}
+		Communication.m_RePlayerSec ();
 	}
 }

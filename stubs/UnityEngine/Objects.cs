@@ -222,7 +222,7 @@ namespace UnityEngine
 			for (Type t = GetType(); t != null && t != typeof(Component) && t != typeof(MonoBehaviour); t = t.BaseType)
 				foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
 				{
-					bool stub = t.Assembly == typeof(Component).Assembly;
+					bool stub = t.Assembly == typeof(Component).Assembly && !(this is MonoBehaviour);
 					bool serialized = f.IsPublic || f.IsDefined(typeof(SerializeField), false);
 					if (f.IsNotSerialized || !(stub || serialized) || f.IsInitOnly && !stub) continue;
 					Type ft = f.FieldType;
@@ -337,7 +337,7 @@ namespace UnityEngine
 			else Engine.roots.Remove(owner);
 			parentTr = p;
 			if (p != null) p.children.Add(this);
-			else Engine.roots.Add(owner);
+			else if (!Engine.Loading) Engine.roots.Add(owner);
 			if (worldPositionStays)
 			{
 				position = pos;

@@ -120,12 +120,13 @@ namespace UnityEngine
 		internal static void Step()
 		{
 			List<Collider> all = Colliders();
+			HashSet<Collider> moving = new HashSet<Collider>(all.FindAll(c => c.Moving));
 			HashSet<KeyValuePair<Collider, Collider>> now = new HashSet<KeyValuePair<Collider, Collider>>();
 			for (int i = 0; i < all.Count; i++)
 				for (int j = i + 1; j < all.Count; j++)
 				{
 					Collider a = all[i], b = all[j];
-					if ((a.isTrigger || b.isTrigger) && (a.Moving || b.Moving) && Overlap(a, b))
+					if ((a.isTrigger || b.isTrigger) && (moving.Contains(a) || moving.Contains(b)) && Overlap(a, b))
 						now.Add(new KeyValuePair<Collider, Collider>(a, b));
 				}
 			foreach (KeyValuePair<Collider, Collider> p in now)
