@@ -96,7 +96,9 @@ namespace UnityEngine
 		{
 			AnimationState st = this[n];
 			if (st == null) { Debug.LogError("The animation state " + n + " could not be played because it couldn't be found!"); return false; }
-			foreach (AnimationState s in states) s.enabled = false;
+			foreach (AnimationState s in states) if (s != st) s.enabled = false;
+			// As in Unity, a state that is already playing goes on without rewinding.
+			if (st.enabled) return true;
 			st.enabled = true;
 			st.time = 0;
 			Debug.Log("[Animation] " + name + ": " + n);

@@ -168,9 +168,9 @@ namespace UnityEngine
 		static void Wake(Component c)
 		{
 			MonoBehaviour mb = c as MonoBehaviour;
-			if (mb == null) { c.Activated(true); return; }
+			if (mb == null) { if (!c.on) { c.on = true; c.Activated(true); } return; }
 			if (!mb.awoken) { mb.awoken = true; Call(mb, "Awake"); }
-			if (mb.enabledFlag && mb.Alive && mb.gameObject.activeInHierarchy) Call(mb, "OnEnable");
+			if (mb.enabledFlag && !mb.on && mb.Alive && mb.gameObject.activeInHierarchy) { mb.on = true; Call(mb, "OnEnable"); }
 		}
 
 		internal static void ActivationChanged(GameObject go, bool was)
@@ -198,9 +198,9 @@ namespace UnityEngine
 			foreach (Component c in go.components.ToArray())
 			{
 				MonoBehaviour mb = c as MonoBehaviour;
-				if (mb == null) { c.Activated(false); continue; }
+				if (mb == null) { if (c.on) { c.on = false; c.Activated(false); } continue; }
 				StopCoroutines(mb, x => true);
-				if (mb.awoken && mb.enabledFlag) Call(mb, "OnDisable");
+				if (mb.on) { mb.on = false; Call(mb, "OnDisable"); }
 			}
 			foreach (Transform t in go.transform.children.ToArray())
 				if (t.gameObject.activeFlag) Deactivate(t.gameObject);
@@ -210,9 +210,10 @@ namespace UnityEngine
 		{
 			if (!b.gameObject.activeInHierarchy) return;
 			MonoBehaviour mb = b as MonoBehaviour;
-			if (mb == null) { b.Activated(b.enabledFlag); return; }
-			if (!mb.awoken) return;
-			Call(mb, mb.enabledFlag ? "OnEnable" : "OnDisable");
+			if (mb == null) { if (b.on != b.enabledFlag) { b.on = b.enabledFlag; b.Activated(b.on); } return; }
+			if (!mb.awoken || mb.on == mb.enabledFlag) return;
+			mb.on = mb.enabledFlag;
+			Call(mb, mb.on ? "OnEnable" : "OnDisable");
 		}
 
 		internal static void Destroy(Object obj, float t)

@@ -194,6 +194,8 @@ namespace UnityEngine
 	public class Component : Object
 	{
 		internal GameObject owner;
+		/// <summary>Whether OnEnable (or a built-in component's activation) was delivered last, not OnDisable.</summary>
+		internal bool on;
 		internal override bool Alive { get { return !destroyed && !ReferenceEquals(owner, null) && !owner.destroyed; } }
 		public GameObject gameObject { get { return owner; } }
 		public Transform transform { get { return owner == null ? null : owner.transform; } }
