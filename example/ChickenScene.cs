@@ -16,7 +16,7 @@ namespace Example
 		public static GameObject Build()
 		{
 			Resources.Add("xiaoji", Clip("xiaoji", 1));
-			GameObject root = Obj("siji", null, new Vector3(0, -4, 0));
+			GameObject root = Obj("SijiScene", null, new Vector3(0, -4, 0));
 			GameObject siJiRoot = Obj("SiJiRoot", root);
 			RestXiaoJi rest = siJiRoot.AddComponent<RestXiaoJi>();
 			rest.clip = new[] { Clip("sijibgm", 60) };

@@ -50,12 +50,13 @@ namespace Example
 			return root;
 		}
 
-		/// <summary>The hero under the three-lane anchors, and the two-lane anchors; the tag is the lane.</summary>
+		/// <summary>The hero under the three-lane anchors, and the two-lane anchors (the outer lanes); the
+		/// tag is the lane.</summary>
 		static GameObject Player(GameObject scale)
 		{
 			GameObject three = Obj("Three", scale), two = Obj("Two", scale);
 			GameObject[] lanes3 = { Lane("left", three, -2), Lane("middle", three, 0), Lane("right", three, 2) };
-			GameObject[] lanes2 = { Lane("left", two, -1), Lane("right", two, 1) };
+			GameObject[] lanes2 = { Lane("left", two, -2), Lane("right", two, 2) };
 			GameObject player = Obj("player", lanes3[1]);
 			player.tag = "middle";
 			PlayManager play = player.AddComponent<PlayManager>();
@@ -85,7 +86,7 @@ namespace Example
 		}
 
 		/// <summary>A map prefab: ground "dimian", the boundary trigger near its far end, and the slot
-		/// groups: "three" in rows of lanes -2, 0, 2 and "two" in rows of lanes -1, 1.</summary>
+		/// groups: "three" in rows of lanes -2, 0, 2 and "two" in rows of the outer lanes between them.</summary>
 		static GameObject Map(string name, int offset, GameObject[] props)
 		{
 			GameObject map = Obj(name, null);
@@ -101,7 +102,7 @@ namespace Example
 			{
 				float z = -MapLength + 2 + offset + row * 3;
 				for (int lane = 0; lane < 3; lane++) Obj("slot", three, new Vector3(lane * 2 - 2, 0, z));
-				for (int lane = 0; lane < 2; lane++) Obj("slot", two, new Vector3(lane * 2 - 1, 0, z + 1.5f));
+				for (int lane = 0; lane < 2; lane++) Obj("slot", two, new Vector3(lane * 4 - 2, 0, z + 1.5f));
 			}
 			return map;
 		}

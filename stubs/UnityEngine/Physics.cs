@@ -27,15 +27,15 @@ namespace UnityEngine
 		/// <summary>The world-space box around the collider's eight corners.</summary>
 		internal void Bounds(out Vector3 min, out Vector3 max)
 		{
-			min = new Vector3(float.MaxValue, float.MaxValue, float.MaxValue);
-			max = -min;
-			for (int i = 0; i < 8; i++)
+			// The transform is affine: the centre and the three half-edges give the eight corners.
+			Vector3 w = transform.TransformPoint(center), e = Vector3.zero;
+			foreach (Vector3 h in new[] { new Vector3(size.x / 2, 0, 0), new Vector3(0, size.y / 2, 0), new Vector3(0, 0, size.z / 2) })
 			{
-				Vector3 c = center + new Vector3((i & 1) == 0 ? -size.x : size.x, (i & 2) == 0 ? -size.y : size.y, (i & 4) == 0 ? -size.z : size.z) / 2;
-				Vector3 w = transform.TransformPoint(c);
-				min = new Vector3(Math.Min(min.x, w.x), Math.Min(min.y, w.y), Math.Min(min.z, w.z));
-				max = new Vector3(Math.Max(max.x, w.x), Math.Max(max.y, w.y), Math.Max(max.z, w.z));
+				Vector3 d = transform.TransformPoint(center + h) - w;
+				e += new Vector3(Math.Abs(d.x), Math.Abs(d.y), Math.Abs(d.z));
 			}
+			min = w - e;
+			max = w + e;
 		}
 	}
 	public class BoxCollider : Collider { }
@@ -120,13 +120,14 @@ namespace UnityEngine
 		internal static void Step()
 		{
 			List<Collider> all = Colliders();
-			HashSet<Collider> moving = new HashSet<Collider>(all.FindAll(c => c.Moving));
+			bool[] moving = all.ConvertAll(c => c.Moving).ToArray();
 			HashSet<KeyValuePair<Collider, Collider>> now = new HashSet<KeyValuePair<Collider, Collider>>();
+			// Pairs in list order, each taken once from a moving side.
 			for (int i = 0; i < all.Count; i++)
-				for (int j = i + 1; j < all.Count; j++)
+				for (int j = 0; moving[i] && j < all.Count; j++)
 				{
-					Collider a = all[i], b = all[j];
-					if ((a.isTrigger || b.isTrigger) && (moving.Contains(a) || moving.Contains(b)) && Overlap(a, b))
+					Collider a = all[Math.Min(i, j)], b = all[Math.Max(i, j)];
+					if (i != j && !(moving[j] && j < i) && (a.isTrigger || b.isTrigger) && Overlap(a, b))
 						now.Add(new KeyValuePair<Collider, Collider>(a, b));
 				}
 			foreach (KeyValuePair<Collider, Collider> p in now)
