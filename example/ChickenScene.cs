@@ -88,7 +88,7 @@ namespace Example
 			Animation(move.jiDanPrefab, "dan0");
 			move.jiDanPrefab.AddComponent<JiDan>();
 			Audio(move.jiDanPrefab, null);
-			GameObject chick = Obj("xiaoji 1(Clone)", peck, new Vector3(3, 0, 7));
+			GameObject chick = Obj("xiaoji 1(Clone)", peck, new Vector3(2, 0, 1.5f));
 			Animation(chick, "ShuoHuaXiaoJi", "RunXiaoJi", "ZhuoShiXiaoJi", "IdleXiaoJi");
 			chick.AddComponent<JiDan1>().xiaoJiEffect = Hidden(Obj("XiaoJiEffect", chick));
 			Audio(chick, null);
