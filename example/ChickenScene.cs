@@ -65,7 +65,7 @@ namespace Example
 			start.audioClipXiaoJi = Clip("xiaojis", 2);
 			start.audioClipDuiLian = Clip("duilian", 2);
 
-			// ZhuoDan's events (before what they hide, which then never wakes shown).
+			// ZhuoDan and its events, laid out before the banner, sun and UI that its OnEnable hides.
 			GameObject peck = Hidden(Obj("ZhuoDanScene", show));
 			ZhuoDan events = Obj("ZhuoDan", show).AddComponent<ZhuoDan>();
 			Audio(events.gameObject, null);

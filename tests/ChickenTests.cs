@@ -66,13 +66,16 @@ namespace Tests
 				s.Run("wait 25");
 				string[] moves = s.Since(mark).Where(l => l.StartsWith("[Animator] JiDan(Clone)")).Select(l => l.Split(' ').Last()).ToArray();
 				Assert.Equal(new[] { "RunXiaoJi1", "RunXiaoJi2", "RunXiaoJi3" }, moves.Where(m => m != "ZhuoShi"));
-				Assert.True( moves.All(m => m.StartsWith("RunXiaoJi") || m == "ZhuoShi"));
+				Assert.True(moves.All(m => m.StartsWith("RunXiaoJi") || m == "ZhuoShi"));
 
 				// JiDan1's chick (legacy Animation) runs or pecks at random, then a tap makes it talk.
 				mark = s.Mark();
-				s.Run("send SijiChuChang/ZhuoDan ZhuanHuan", "wait 6", "tap 829 439");
+				s.Run("send SijiChuChang/ZhuoDan ZhuanHuan", "wait 6");
 				Assert.Contains("[Animation] xiaoji 1(Clone): IdleXiaoJi", s.Since(mark));
-				Assert.Equal(new[] { "[Animation] xiaoji 1(Clone): ShuoHuaXiaoJi", "[Audio] XiaoJiSource plays line2" }, s.Since(mark).Skip(s.Since(mark).ToList().IndexOf("> tap 829 439")).Where(l => l.Contains("xiaoji 1") && l.StartsWith("[") || l.Contains("XiaoJiSource")));
+				mark = s.Mark();
+				s.Run("tap 829 439");
+				Assert.Equal(new[] { "[Animation] xiaoji 1(Clone): ShuoHuaXiaoJi", "[Audio] XiaoJiSource plays line2" },
+					s.Since(mark).Where(l => l.StartsWith("[") && (l.Contains("xiaoji 1") || l.Contains("XiaoJiSource"))));
 			}
 		}
 
@@ -119,7 +122,7 @@ namespace Tests
 				Assert.True(On("ZhuoDanScene") && !On("ChuChang") && !On("MuJi") && !On("XiaoJi"));
 				Assert.Null(Find("XiaoJi").GetComponent<AudioSource>().clip);
 				s.Run("click SijiChuChang/UI/YouXi");
-				Assert.True(Engine.Find(Find("..").GetComponent<RestXiaoJi>().xiaoJiPrefab.name + "(Clone)").activeInHierarchy);
+				Assert.True(Engine.Find(Host.Find("SiJiRoot").GetComponent<RestXiaoJi>().xiaoJiPrefab.name + "(Clone)").activeInHierarchy);
 				Assert.False(Host.Find("SijiScene").activeSelf);
 			}
 		}

@@ -160,6 +160,7 @@ namespace UnityEngine
 		public void Play()
 		{
 			if (clip == null) return;
+			if (!isActiveAndEnabled) { Debug.LogWarning("Can not play a disabled audio source"); return; }
 			playing = true;
 			time = 0;
 			Debug.Log("[Audio] " + name + " plays " + clip.name + (loop ? " (loop)" : ""));
@@ -167,6 +168,7 @@ namespace UnityEngine
 		public void PlayOneShot(AudioClip c)
 		{
 			if (c == null) return;
+			if (!isActiveAndEnabled) { Debug.LogWarning("Can not play a disabled audio source"); return; }
 			shots.Add(c.length);
 			Debug.Log("[Audio] " + name + " plays " + c.name + " once");
 		}
