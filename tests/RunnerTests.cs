@@ -86,7 +86,7 @@ namespace Tests
 				s.Run("swipe 0 60");
 				Assert.Equal("jump", D.chickenAim_now);
 				float top = 0;
-				for (int f = 0; f < 75; f++) { Engine.Frame(); top = Mathf.Max(top, rig.localPosition.y); }
+				for (int f = 0; f < 75; f++) { Engine.Frame(); top = System.Math.Max(top, rig.localPosition.y); }
 				// It rose to within 1 of jumppot (3), then fell back until the ray found the ground.
 				Assert.InRange(top, 2, 2.2f);
 				Assert.InRange(rig.localPosition.y, -0.1f, 0.1f);

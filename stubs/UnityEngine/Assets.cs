@@ -16,7 +16,6 @@ namespace UnityEngine
 		/// <summary>The host's side: what Resources.Load(path) gives.</summary>
 		public static void Add(string path, Object asset) { assets[path] = asset; }
 		public static Object Load(string path) { Object o; return assets.TryGetValue(path, out o) ? o : null; }
-		public static T Load<T>(string path) where T : Object { return Load(path) as T; }
 		/// <summary>Every component of the type in the scene, inactive objects included.</summary>
 		public static T[] FindObjectsOfTypeAll<T>() where T : Object
 		{
@@ -39,9 +38,7 @@ namespace UnityEngine
 		public static void SetInt(string key, int value) { values[key] = value; }
 		public static int GetInt(string key) { return GetInt(key, 0); }
 		public static int GetInt(string key, int defaultValue) { object v; return values.TryGetValue(key, out v) && v is int ? (int)v : defaultValue; }
-		public static bool HasKey(string key) { return values.ContainsKey(key); }
 		public static void DeleteAll() { values.Clear(); }
-		public static void Save() { }
 	}
 
 	/// <summary>Fetches a URL on a worker thread (HTTP follows the http_proxy setting) or reads a file:// path.</summary>

@@ -179,7 +179,6 @@ namespace UnityEngine
 			playing = false; time = 0; shots.Clear();
 		}
 		public void Pause() { playing = false; }
-		public void UnPause() { playing = clip != null; }
 
 		internal override void Activated(bool on)
 		{

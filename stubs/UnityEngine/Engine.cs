@@ -483,7 +483,6 @@ namespace UnityEngine
 		public static void Log(object message) { Engine.Print(message == null ? "Null" : message.ToString()); }
 		public static void LogWarning(object message) { Engine.Print("Warning: " + message); }
 		public static void LogError(object message) { Engine.Print("Error: " + message); }
-		public static void LogException(Exception e) { Engine.Report(e); }
 		/// <summary>Draws only in the editor's scene view; there is none here.</summary>
 		public static void DrawRay(Vector3 start, Vector3 dir, Color color) { }
 	}
