@@ -147,7 +147,7 @@ namespace Example
 			GameObject sun = Obj("Sun", taiYang, new Vector3(0, -4, 0));
 			sun.AddComponent<MeshRenderer>();
 			Box(sun, Vector3.one).isTrigger = true;
-			sun.AddComponent<Rigidbody>().isKinematic = true;
+			sun.AddComponent<Rigidbody>();
 			TaiYang1 fly = sun.AddComponent<TaiYang1>();
 			fly.startPoint = sun.transform.localPosition;
 			fly.taiYangPoint = Obj("SunPoint", taiYang);

@@ -14,7 +14,6 @@ namespace Example
 {
 	public class Host : IDisposable
 	{
-		public readonly string DataDir;
 		public readonly Hosts.FileServer Server;
 		public ImageTrackerBehaviour Tracker;
 		bool held;
@@ -31,7 +30,6 @@ namespace Example
 		public Host(string dataDir, string serverDir)
 		{
 			Engine.Reset();
-			DataDir = dataDir;
 			Directory.CreateDirectory(dataDir);
 			Application.persistentDataPath = dataDir;
 			Server = new Hosts.FileServer(serverDir);

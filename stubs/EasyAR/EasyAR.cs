@@ -61,9 +61,7 @@ namespace EasyAR
 			return true;
 		}
 		public bool Pause() { IsPlaying = false; return IsOpen; }
-		public bool Stop() { IsPlaying = false; Position = 0; return IsOpen; }
 		public bool Seek(float position) { Position = position; return IsOpen; }
-		public void Close() { IsOpen = IsPlaying = false; }
 	}
 
 	public class VideoPlayerBehaviour : VideoPlayerBaseBehaviour

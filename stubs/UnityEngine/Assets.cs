@@ -130,7 +130,6 @@ namespace UnityEngine
 			r.asset = o;
 			return r;
 		}
-		public void Unload(bool unloadAllLoadedObjects) { destroyed = true; }
 	}
 	public class AssetBundleCreateRequest : AsyncOperation { public AssetBundle assetBundle; }
 	public class AssetBundleRequest : AsyncOperation { public Object asset; }

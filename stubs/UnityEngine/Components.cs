@@ -9,11 +9,10 @@ using System.Collections.Generic;
 namespace UnityEngine
 {
 	/// <summary>Animator: SetTrigger("ToX") enters state X, the naming of the project's controllers.
-	/// Every state is a one-second placeholder clip unless the host sets its length.</summary>
+	/// Every state is a one-second placeholder clip.</summary>
 	public class Animator : Behaviour
 	{
 		public string defaultState = "Idle";
-		public Dictionary<string, float> lengths = new Dictionary<string, float>();
 		public float speed = 1;
 		string state;
 		float time;
@@ -21,8 +20,7 @@ namespace UnityEngine
 		public string State { get { return state ?? defaultState; } }
 
 		internal override void Activated(bool on) { if (on) { state = defaultState; time = 0; } }
-		internal override void Tick(float dt) { if (enabledFlag) time += dt * speed / Length(State); }
-		float Length(string s) { float l; return lengths.TryGetValue(s, out l) && l > 0 ? l : 1f; }
+		internal override void Tick(float dt) { if (enabledFlag) time += dt * speed; }
 
 		void Enter(string s, float normalizedTime)
 		{
@@ -39,7 +37,7 @@ namespace UnityEngine
 		public void SetTrigger(string trigger) { Enter(trigger.StartsWith("To") ? trigger.Substring(2) : trigger, 0); }
 		public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layer)
 		{
-			return new AnimatorStateInfo { state = State, normalizedTime = time, length = Length(State) };
+			return new AnimatorStateInfo { state = State, normalizedTime = time };
 		}
 	}
 
@@ -47,12 +45,11 @@ namespace UnityEngine
 	{
 		internal string state;
 		public float normalizedTime;
-		public float length;
 		public bool IsName(string name) { return state == name; }
 	}
 
 	public enum PlayMode { StopSameLayer = 0, StopAll = 4 }
-	public enum WrapMode { Default = 0, Once = 1, Loop = 2, PingPong = 4, ClampForever = 8 }
+	public enum WrapMode { Default = 0, Once = 1, Loop = 2 }
 
 	public class AnimationClip : Object
 	{
@@ -77,7 +74,6 @@ namespace UnityEngine
 	{
 		public AnimationClip clip;
 		public bool playAutomatically = true;
-		public WrapMode wrapMode;
 		List<AnimationState> states = new List<AnimationState>();
 
 		public void AddClip(AnimationClip c, string newName)
@@ -117,8 +113,7 @@ namespace UnityEngine
 			{
 				if (!s.enabled) continue;
 				s.time += dt * s.speed;
-				WrapMode w = s.wrapMode == WrapMode.Default ? wrapMode : s.wrapMode;
-				if (s.time >= s.length && w != WrapMode.Loop && w != WrapMode.ClampForever && w != WrapMode.PingPong)
+				if (s.time >= s.length && s.wrapMode != WrapMode.Loop)
 				{ s.enabled = false; s.time = 0; }
 			}
 		}
@@ -126,7 +121,7 @@ namespace UnityEngine
 		internal override void CopyTo(Component copy, Func<object, object> remap)
 		{
 			Animation a = (Animation)copy;
-			a.clip = clip; a.playAutomatically = playAutomatically; a.wrapMode = wrapMode; a.enabledFlag = enabledFlag;
+			a.clip = clip; a.playAutomatically = playAutomatically; a.enabledFlag = enabledFlag;
 			foreach (AnimationState s in states)
 				a.states.Add(new AnimationState { name = s.name, length = s.length, speed = s.speed, wrapMode = s.wrapMode });
 		}
@@ -150,9 +145,7 @@ namespace UnityEngine
 		public AudioClip clip;
 		public bool loop;
 		public bool playOnAwake = true;
-		public float volume = 1;
-		public bool mute;
-		public float time;
+		float time;
 		bool playing;
 		List<float> shots = new List<float>();
 
@@ -197,11 +190,11 @@ namespace UnityEngine
 		internal override void CopyTo(Component copy, Func<object, object> remap)
 		{
 			AudioSource a = (AudioSource)copy;
-			a.clip = clip; a.loop = loop; a.playOnAwake = playOnAwake; a.volume = volume; a.mute = mute; a.enabledFlag = enabledFlag;
+			a.clip = clip; a.loop = loop; a.playOnAwake = playOnAwake; a.enabledFlag = enabledFlag;
 		}
 	}
 
-	public enum ScreenOrientation { Unknown = 0, Portrait = 1, PortraitUpsideDown = 2, LandscapeLeft = 3, LandscapeRight = 4, AutoRotation = 5 }
+	public enum ScreenOrientation { Unknown = 0, Portrait = 1, PortraitUpsideDown = 2, LandscapeLeft = 3, LandscapeRight = 4 }
 
 	public static class Screen
 	{

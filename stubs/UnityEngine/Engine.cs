@@ -473,9 +473,8 @@ namespace UnityEngine
 		public static float deltaTime { get { return 1f / 30f; } }
 		public static float time { get; private set; }
 		public static int frameCount { get; private set; }
-		public static float timeScale = 1;
 		internal static void Advance() { frameCount++; time = frameCount / 30f; }
-		internal static void Reset() { frameCount = 0; time = 0; timeScale = 1; }
+		internal static void Reset() { frameCount = 0; time = 0; }
 	}
 
 	public static class Debug

@@ -9,18 +9,14 @@ namespace UnityEngine
 
 	public struct Touch
 	{
-		public int fingerId;
 		public Vector2 position;
 		public Vector2 deltaPosition;
 		public TouchPhase phase;
-		public int tapCount;
 	}
 
 	public enum KeyCode
 	{
-		None = 0, Backspace = 8, Tab = 9, Return = 13, Escape = 27, Space = 32,
 		A = 97, B, C, D, E, F, G, H, I, J, K, L, M, N, O, P, Q, R, S, T, U, V, W, X, Y, Z,
-		UpArrow = 273, DownArrow, RightArrow, LeftArrow,
 	}
 
 	public class Gyroscope
@@ -66,7 +62,7 @@ namespace UnityEngine
 		public static void MouseUp() { held = false; up = true; }
 		public static void SetTouch(TouchPhase phase, Vector2 position, Vector2 delta)
 		{
-			touch = new Touch { phase = phase, position = position, deltaPosition = delta, tapCount = 1 };
+			touch = new Touch { phase = phase, position = position, deltaPosition = delta };
 		}
 		public static void KeyDown(KeyCode key) { keys.Add(key); }
 
@@ -96,7 +92,7 @@ namespace UnityEngine
 		internal static void EndFrame() { down = up = false; touch = null; keys.Clear(); }
 	}
 
-	public enum EventType { MouseDown = 0, MouseUp = 1, MouseDrag = 3, KeyDown = 4, KeyUp = 5, Repaint = 7, Layout = 8 }
+	public enum EventType { MouseDown = 0, MouseUp = 1, Repaint = 7 }
 
 	public class Event
 	{
@@ -104,6 +100,6 @@ namespace UnityEngine
 		public EventType type;
 		public int clickCount;
 		public Vector2 mousePosition;
-		public bool isMouse { get { return type == EventType.MouseDown || type == EventType.MouseUp || type == EventType.MouseDrag; } }
+		public bool isMouse { get { return type == EventType.MouseDown || type == EventType.MouseUp; } }
 	}
 }

@@ -40,11 +40,7 @@ namespace UnityEngine
 	}
 	public class BoxCollider : Collider { }
 	public class CharacterController : Collider { }
-	public class Rigidbody : Component
-	{
-		public bool isKinematic;
-		public bool useGravity = true;
-	}
+	public class Rigidbody : Component { }
 
 	public struct RaycastHit
 	{
