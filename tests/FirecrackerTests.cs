@@ -45,6 +45,10 @@ namespace Tests
 				Assert.Equal(1, s.Count("[Audio] Sound plays string2"));
 				s.Run("doubletap 540 1237");
 				Assert.True(On("ButtonAll") && !On("Banger2") && Speed("Banger2") == 0);
+				s.Run("send FirecrackerScene TouchButton2", "wait 1.6", "tap 688 637");
+				s.Run(Light.Split('|'));
+				Assert.True(Speed("Banger2") == 1 && On("Banger2/Effect"));
+				Assert.Equal(2, s.Count("[Audio] Sound plays string2"));
 			}
 		}
 

@@ -139,10 +139,10 @@ namespace UnityEngine
 			{
 				MonoBehaviour mb = c as MonoBehaviour;
 				if (mb == null || !mb.Alive) continue;
-				MethodInfo m = value == null ? FindMethod(mb.GetType(), method, 0) : null;
-				object[] args = new object[0];
-				if (m == null) { m = FindMethod(mb.GetType(), method, 1); args = new object[] { Convert(value, m) }; }
+				MethodInfo m0 = FindMethod(mb.GetType(), method, 0), m1 = FindMethod(mb.GetType(), method, 1);
+				MethodInfo m = value == null ? m0 ?? m1 : m1 ?? m0;
 				if (m == null) continue;
+				object[] args = m == m1 ? new object[] { Convert(value, m) } : new object[0];
 				any = true;
 				Invoke(mb, m, args);
 			}
@@ -202,8 +202,8 @@ namespace UnityEngine
 				StopCoroutines(mb, x => true);
 				if (mb.on) { mb.on = false; Call(mb, "OnDisable"); }
 			}
-			foreach (Transform t in go.transform.children.ToArray())
-				if (t.gameObject.activeFlag) Deactivate(t.gameObject);
+			// Every child, even one that an OnDisable above just hid: each behaviour that was on gets OnDisable.
+			foreach (Transform t in go.transform.children.ToArray()) Deactivate(t.gameObject);
 		}
 
 		internal static void EnabledChanged(Behaviour b)
