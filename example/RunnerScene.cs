@@ -93,7 +93,8 @@ namespace Example
 			map.AddComponent<PropManager>().pf = props;
 			GameObject ground = Obj("dimian", map, new Vector3(0, -0.5f, -MapLength / 2));
 			ground.layer = 1;
-			Box(ground, new Vector3(7, 1, MapLength));
+			// A little longer than the slot spacing, so that the seams between maps overlap.
+			Box(ground, new Vector3(7, 1, MapLength + 1));
 			GameObject boundary = Obj("boundary", map, new Vector3(0, 0, -1));
 			boundary.AddComponent<RunningSet>();
 			Box(boundary, new Vector3(7, 10, 0.5f)).isTrigger = true;

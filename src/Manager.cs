@@ -119,10 +119,8 @@ public class Manager : MonoBehaviour {
 	}
 	//加速使用的效果
 	public void SetSpeed(bool isSpeed){
-		// Counted on both paths, so an obstacle hit also pushes the next speed-up threshold up by
-		// 1000.
-		scoreCount++;
 		if(isSpeed){
+			scoreCount++;
 			effce.SetActive(true);
 			DataManager.Instance.chickenAim_now = "spurt";
 			// Speed only grows; nothing here lowers it again until OnEnable resets it to 0.09.

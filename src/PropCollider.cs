@@ -24,7 +24,7 @@ public class PropCollider : MonoBehaviour {
 		}
 		//障碍物碰到了角色
 		else if(this.tag == "obstacle" && other.gameObject.layer == 8){										
-			// Turns off the speed effect, which also increments Manager.scoreCount.
+			// Turns off the speed effect.
 			manager.SetSpeed(false);
 			//销毁自身
 			Destroy(this.transform.parent.parent.gameObject);											

@@ -160,6 +160,13 @@ namespace Tests
 				z = Slot0;
 				s.Run("frames 1");
 				Assert.Equal(0.12f, z - Slot0, 4);
+				// The hit does not delay the next speed-up: it comes at 2000.
+				D.score = 2000;
+				s.Run("frames 1");
+				Assert.True(effect.activeSelf);
+				z = Slot0;
+				s.Run("frames 1");
+				Assert.Equal(0.15f, z - Slot0, 4);
 			}
 		}
 

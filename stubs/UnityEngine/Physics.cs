@@ -1,6 +1,7 @@
 // Stand-in for the Unity engine's physics: a collider is a box (size set by the host) around its
 // transform; Physics.Raycast hits the nearest box; trigger enter/exit is sent each frame between
-// overlapping colliders where one is a trigger and one side has a Rigidbody or CharacterController.
+// overlapping colliders where one is a trigger and one side has a Rigidbody or CharacterController;
+// a pair whose collider is hidden or destroyed is dropped with no exit, as in Unity.
 using System;
 using System.Collections.Generic;
 
@@ -129,7 +130,7 @@ namespace UnityEngine
 			foreach (KeyValuePair<Collider, Collider> p in now)
 				if (!inside.Contains(p)) Tell(p, "OnTriggerEnter");
 			foreach (KeyValuePair<Collider, Collider> p in new List<KeyValuePair<Collider, Collider>>(inside))
-				if (!now.Contains(p)) Tell(p, "OnTriggerExit");
+				if (!now.Contains(p) && p.Key.Live && p.Value.Live) Tell(p, "OnTriggerExit"); // none for a hidden or destroyed side
 			inside.Clear();
 			inside.UnionWith(now);
 		}
