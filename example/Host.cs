@@ -79,6 +79,7 @@ namespace Example
 				case "click": Find(a[1]).GetComponent<Button>().onClick.Invoke(); break;
 				case "orient": Screen.orientation = (ScreenOrientation)Enum.Parse(typeof(ScreenOrientation), a[1]); break;
 				case "gyro": SystemInfo.supportsGyroscope = a[1] == "on"; break;
+				case "attitude": Input.gyro.attitude = Quaternion.Euler(F(a[1]), F(a[2]), F(a[3])); break;
 				case "record": cn.sharerec.ShareREC.available = a[1] == "on"; break;
 				case "load": Load(a[1]); break;
 				case "show": Engine.Print(Show(Find(a[1]))); break;

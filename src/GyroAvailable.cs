@@ -24,7 +24,10 @@ public class GyroAvailable : MonoBehaviour {
 	
 	void Update()
 	{
-	
+		if (m_GyroAvailable)
+		{
+			CalculateTargetRotationWithModel(m_DummyCamera.transform);
+		}
 	}
 	
 	void LateUpdate()

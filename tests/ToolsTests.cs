@@ -70,7 +70,7 @@ namespace Tests
 			{
 				Transform cam = Host.Find("root/ARCamera").transform;
 				Vector3 from = cam.position;
-				s.Run("gyro on", "orient LandscapeLeft", "click Tools/GyroButton", "frames 1");
+				s.Run("gyro on", "orient LandscapeLeft", "attitude -30 0 0", "click Tools/GyroButton", "frames 1");
 				GyroAvailable gyro = Host.Find("Tools/GyroMode").GetComponent<GyroAvailable>();
 				Assert.True(Input.gyro.enabled);
 				Assert.Equal(Quaternion.Euler(90, 90, 0), Field<Quaternion>(gyro, "m_FixedRot"));
@@ -79,6 +79,11 @@ namespace Tests
 				s.Run("frames 1");
 				Assert.Equal(from * 0.85f * 0.85f, cam.position);
 				Assert.Equal(ScreenOrientation.LandscapeRight, Field<ScreenOrientation>(gyro, "m_CurOrientation"));
+				// The camera turns with the phone: the fixed landscape turn, the attitude, mirrored in z.
+				s.Run("wait 3");
+				Assert.InRange(Quaternion.Dot(Quaternion.Euler(60, 90, 180), cam.rotation), 0.9999f, 1.0001f);
+				s.Run("attitude -45 0 0", "wait 3");
+				Assert.InRange(Quaternion.Dot(Quaternion.Euler(45, 90, 180), cam.rotation), 0.9999f, 1.0001f);
 			}
 		}
 
