@@ -97,6 +97,7 @@ namespace Example
 			// so that JiDan1 alone drives the chick.
 			JiDan2 handle = chick.AddComponent<JiDan2>();
 			handle.enabled = false;
+			handle.xiaoJiEffect = chick.GetComponent<JiDan1>().xiaoJiEffect;
 			handle.anim = Animator(chick, "IdleXiao");
 			return root;
 		}

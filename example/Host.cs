@@ -6,6 +6,7 @@ using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
 using System.Linq;
+using System.Text.RegularExpressions;
 using EasyAR;
 using UnityEngine;
 using UnityEngine.UI;
@@ -59,7 +60,8 @@ namespace Example
 
 		public void Run(string line)
 		{
-			string[] a = line.Trim().Split(new[] { ' ', '\t' }, StringSplitOptions.RemoveEmptyEntries);
+			// A path with spaces is written in double quotes.
+			string[] a = Regex.Matches(line, "\"[^\"]*\"|\\S+").Cast<Match>().Select(m => m.Value.Trim('"')).ToArray();
 			if (a.Length == 0 || a[0].StartsWith("#")) return;
 			Engine.Print("> " + line.Trim());
 			switch (a[0])
@@ -76,11 +78,12 @@ namespace Example
 				case "found": if (!Tracker.Found(a[1])) Engine.Print("(nothing found: " + a[1] + ")"); break;
 				case "lost": Tracker.Lost(a[1]); break;
 				case "send": Send(a); break;
-				case "click": Find(a[1]).GetComponent<Button>().onClick.Invoke(); break;
+				case "click": Click(Find(a[1])); break;
 				case "orient": Screen.orientation = (ScreenOrientation)Enum.Parse(typeof(ScreenOrientation), a[1]); break;
 				case "gyro": SystemInfo.supportsGyroscope = a[1] == "on"; break;
 				case "attitude": Input.gyro.attitude = Quaternion.Euler(F(a[1]), F(a[2]), F(a[3])); break;
 				case "record": cn.sharerec.ShareREC.available = a[1] == "on"; break;
+				case "share": cn.sharerec.ShareREC.SelectPlatform(a[1]); break;
 				case "load": Load(a[1]); break;
 				case "show": Engine.Print(Show(Find(a[1]))); break;
 				default: Engine.Print("unknown command: " + a[0]); break;
@@ -105,6 +108,15 @@ namespace Example
 		{
 			GameObject go = Find(a[1]);
 			if (a.Length > 3) go.SendMessage(a[2], string.Join(" ", a.Skip(3))); else go.SendMessage(a[2]);
+		}
+
+		/// <summary>A tap on a UI button: only a shown one takes it, and a listener's exception is logged
+		/// as the engine logs a script's.</summary>
+		static void Click(GameObject button)
+		{
+			if (!button.activeInHierarchy) return;
+			try { button.GetComponent<Button>().onClick.Invoke(); }
+			catch (Exception e) { Engine.Report(e); }
 		}
 
 		public static GameObject Load(string scene)

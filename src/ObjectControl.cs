@@ -218,10 +218,8 @@ public class ObjectControl : MonoBehaviour
 
     public void LoadMP4(VideoPlayerBehaviour videoPlayer)
     {
-        // This reads this class's own name field, not the GameObject name. It is empty unless it
-        // was set first.
-        string downName = "http://videos.example/" + name + ".mp4";
-        string filename = Application.persistentDataPath + "/" + name + ".mp4";
+        string downName = "http://videos.example/" + transform.name + ".mp4";
+        string filename = Application.persistentDataPath + "/" + transform.name + ".mp4";
         download.StartDownVideo(downName, filename, videoPlayer, true);
     }
 

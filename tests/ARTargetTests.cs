@@ -197,10 +197,7 @@ namespace Tests
 				s.Run("found ptvideo-a-b", "found tmvideo-a-b", "wait 0.2");
 				VideoPlayerBehaviour pt = Get<VideoPlayerBehaviour>("ptvideo-a-b/ptPlane(Clone)"), tm = Get<VideoPlayerBehaviour>("tmvideo-a-b/tmPlane(Clone)");
 				Assert.False(pt.IsOpen || tm.IsOpen);
-				// LoadMP4 reads ObjectControl's own name field.
-				ObjectControl control = Get<ObjectControl>("ptvideo-a-b");
-				control.name = "ptvideo-a-b";
-				control.LoadMP4(pt);
+				Get<ObjectControl>("ptvideo-a-b").LoadMP4(pt);
 				ThreadTest.Getinstant().LoadVideo("http://videos.example/tmvideo-a-b.mp4", s.Data + "/tmvideo-a-b.mp4", tm);
 				Until(() => pt.IsOpen && tm.IsOpen);
 				Assert.True(File.Exists(Path.Combine(s.Data, "ptvideo-a-b.mp4")) && File.Exists(Path.Combine(s.Data, "tmvideo-a-b.mp4")));

@@ -25,7 +25,7 @@ namespace cn.sharerec
 
 		/// <summary>Set by the host: whether the device can record.</summary>
 		public static bool available;
-		/// <summary>Where the last recording would be saved.</summary>
+		/// <summary>Where the last recording would be saved (no file is written).</summary>
 		public static string localPath = "";
 		public static readonly List<string> platforms = new List<string>();
 		static bool recording;
@@ -35,6 +35,7 @@ namespace cn.sharerec
 		public static void StopRecorder()
 		{
 			Debug.Log("[ShareREC] stopped" + (recording ? "" : " (was not recording)"));
+			if (recording) localPath = System.IO.Path.Combine(Application.persistentDataPath, "record.mp4");
 			recording = false;
 			if (OnRecorderStoppedHandler != null) OnRecorderStoppedHandler();
 		}

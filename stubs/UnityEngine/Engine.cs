@@ -119,7 +119,8 @@ namespace UnityEngine
 			return null;
 		}
 
-		internal static void Report(Exception e)
+		/// <summary>Logs a script's exception; the frame goes on.</summary>
+		public static void Report(Exception e)
 		{
 			Errors.Add(e);
 			Print("Exception: " + e.GetType().Name + ": " + e.Message + " " + FirstFrame(e));
