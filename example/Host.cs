@@ -72,7 +72,7 @@ namespace Example
 				case "tap": Tap(F(a[1]), F(a[2]), 1); break;
 				case "doubletap": Tap(F(a[1]), F(a[2]), 1); Engine.Frames(3); Tap(F(a[1]), F(a[2]), 2); break;
 				case "hold": Hold(F(a[1]), F(a[2])); break;
-				case "release": Input.MouseUp(); Input.SetTouch(TouchPhase.Ended, holdAt, Vector2.zero); held = false; Engine.Frame(); break;
+				case "release": Input.MouseUp(); Input.SetTouch(TouchPhase.Ended, Vector2.zero); held = false; Engine.Frame(); break;
 				case "swipe": Swipe(F(a[1]), F(a[2])); break;
 				case "key": Input.KeyDown((KeyCode)Enum.Parse(typeof(KeyCode), a[1])); Engine.Frame(); break;
 				case "found": if (!Tracker.Found(a[1])) Engine.Print("(nothing found: " + a[1] + ")"); break;
@@ -131,18 +131,18 @@ namespace Example
 		void Tap(float x, float y, int clicks)
 		{
 			Input.MouseDown(x, y, clicks);
-			Input.SetTouch(TouchPhase.Began, new Vector2(x, y), Vector2.zero);
+			Input.SetTouch(TouchPhase.Began, Vector2.zero);
 			Engine.Frame();
 			Input.MouseUp();
-			Input.SetTouch(TouchPhase.Ended, new Vector2(x, y), Vector2.zero);
+			Input.SetTouch(TouchPhase.Ended, Vector2.zero);
 			Engine.Frame();
 		}
 
 		void Hold(float x, float y)
 		{
 			Vector2 at = new Vector2(x, y);
-			if (!held) { Input.MouseDown(x, y, 1); Input.SetTouch(TouchPhase.Began, at, Vector2.zero); }
-			else { Input.MouseMove(x, y); Input.SetTouch(TouchPhase.Moved, at, at - holdAt); }
+			if (!held) { Input.MouseDown(x, y, 1); Input.SetTouch(TouchPhase.Began, Vector2.zero); }
+			else { Input.MouseMove(x, y); Input.SetTouch(TouchPhase.Moved, at - holdAt); }
 			held = true;
 			holdAt = at;
 			Engine.Frame();
@@ -150,12 +150,11 @@ namespace Example
 
 		static void Swipe(float dx, float dy)
 		{
-			Vector2 from = new Vector2(Screen.width / 2f, Screen.height / 2f), d = new Vector2(dx, dy);
-			Input.SetTouch(TouchPhase.Began, from, Vector2.zero);
+			Input.SetTouch(TouchPhase.Began, Vector2.zero);
 			Engine.Frame();
-			Input.SetTouch(TouchPhase.Moved, from + d, d);
+			Input.SetTouch(TouchPhase.Moved, new Vector2(dx, dy));
 			Engine.Frame();
-			Input.SetTouch(TouchPhase.Ended, from + d, Vector2.zero);
+			Input.SetTouch(TouchPhase.Ended, Vector2.zero);
 			Engine.Frame();
 		}
 

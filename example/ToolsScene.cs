@@ -6,15 +6,11 @@ using static Example.Build;
 
 namespace Example
 {
-	/// <summary>A scene-wide component found through SingletonObject: ToolsRoot.Instance.</summary>
-	public class ToolsRoot : SingletonObject<ToolsRoot> { }
-
 	public static class ToolsScene
 	{
 		public static GameObject Build()
 		{
 			GameObject tools = Obj("Tools", null);
-			tools.AddComponent<ToolsRoot>();
 			Obj("ShareREC", tools).AddComponent<ShareRECControl>();
 
 			// The model and its plane, which the panel's first button hides.

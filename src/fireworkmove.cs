@@ -17,8 +17,6 @@ public class fireworkmove : MonoBehaviour {
 	}
 
 	void Update () {
-		if (journeyLength <= 0)
-			return;
 		float distCovered = (Time.time - startTime) * speed;
 		transform.position = Vector3.Lerp (startMarker, endMarker, distCovered / journeyLength);
 	}

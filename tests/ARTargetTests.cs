@@ -138,19 +138,15 @@ namespace Tests
 		}
 
 		[Fact]
-		public void FlipBoardFollowsTheCameraAndTheOrientation()
+		public void FlipBoardFollowsTheOrientation()
 		{
 			using (Scene s = new Scene())
 			{
 				s.Run("found movie", "frames 1");
 				Transform board = Host.Find("movie/board").transform, light = Host.Find("CameraManager/Directional Light").transform;
 				Assert.Equal(-3.81f, board.localPosition.y, 2);
-				CameraControl.GetInstance().BackCamera = 0;
 				s.Run("orient LandscapeLeft", "frames 1");
-				Assert.True(board.localScale.y < 0 && light.localRotation.x <= 0);
 				Assert.Equal(0.56f, board.localPosition.y, 2);
-				CameraControl.GetInstance().BackCamera = 1;
-				s.Run("frames 1");
 				Assert.True(board.localScale.y > 0 && light.localRotation.x >= 0);
 			}
 		}

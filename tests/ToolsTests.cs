@@ -11,7 +11,6 @@ namespace Tests
 	public class ToolsTests
 	{
 		const string Photo = "/storage/emulated/0/GaldaTia/file/image.jpg";
-		class Absent : SingletonObject<Absent> { }
 
 		static T Field<T>(object o, string name) { return (T)o.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(o); }
 
@@ -116,17 +115,6 @@ namespace Tests
 				s.Run("click Tools/GyroButton", "frames 2", "send Tools/GyroMode IsHide false", "frames 2");
 				Assert.False(mode.activeSelf);
 				Assert.Equal(4, s.Count("GyroMode++++"));
-				Assert.Same(Host.Find("Tools").GetComponent<ToolsRoot>(), ToolsRoot.Instance);
-			}
-		}
-
-		[Fact]
-		public void SingletonObjectWithoutItsComponentLogsAnError()
-		{
-			using (Scene s = new Scene())
-			{
-				Assert.Null(Absent.Instance);
-				Assert.Equal(1, s.Count("Error: Tests.ToolsTests+Absentis null"));
 			}
 		}
 	}

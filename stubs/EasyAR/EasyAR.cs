@@ -9,16 +9,16 @@ using UnityEngine;
 
 namespace EasyAR
 {
-	public enum StorageType { App, Assets, Absolute }
+	public enum StorageType { Absolute }
 
 	public class VideoPlayer
 	{
-		public enum VideoType { Normal, TransparentSideBySide, TransparentTopAndBottom }
+		public enum VideoType { Normal }
 	}
 
 	public class VideoPlayerBaseBehaviour : MonoBehaviour
 	{
-		public enum ScaleMode { None, FitWithAspect, FitFullScreen, FullWidth, FullHeight }
+		public enum ScaleMode { FullWidth }
 
 		public string Path;
 		public StorageType Storage;

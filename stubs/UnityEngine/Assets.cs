@@ -91,7 +91,6 @@ namespace UnityEngine
 		public float progress { get { return done ? 1 : total > 0 ? (float)Interlocked.Read(ref got) / total : 0; } }
 		public string error { get { return done ? fail : null; } }
 		public byte[] bytes { get { return data ?? new byte[0]; } }
-		public string text { get { return System.Text.Encoding.UTF8.GetString(bytes); } }
 		public void Dispose() { data = null; }
 	}
 
@@ -134,7 +133,7 @@ namespace UnityEngine
 	public class AssetBundleCreateRequest : AsyncOperation { public AssetBundle assetBundle; }
 	public class AssetBundleRequest : AsyncOperation { public Object asset; }
 
-	public enum TextureFormat { RGB24 = 3, RGBA32 = 4 }
+	public enum TextureFormat { RGB24 = 3 }
 
 	public class Texture2D : Object
 	{

@@ -28,12 +28,8 @@ namespace UnityEngine
 			state = s;
 			time = float.IsNegativeInfinity(normalizedTime) ? 0 : normalizedTime;
 		}
-		public void Play(string s) { Enter(s, 0); }
-		public void Play(string s, int layer) { Enter(s, 0); }
 		public void Play(string s, int layer, float normalizedTime) { Enter(s, normalizedTime); }
-		public void CrossFade(string s, float duration) { Enter(s, 0); }
 		public void CrossFade(string s, float duration, int layer) { Enter(s, 0); }
-		public void CrossFade(string s, float duration, int layer, float normalizedTime) { Enter(s, normalizedTime); }
 		public void SetTrigger(string trigger) { Enter(trigger.StartsWith("To") ? trigger.Substring(2) : trigger, 0); }
 		public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layer)
 		{
@@ -48,8 +44,8 @@ namespace UnityEngine
 		public bool IsName(string name) { return state == name; }
 	}
 
-	public enum PlayMode { StopSameLayer = 0, StopAll = 4 }
-	public enum WrapMode { Default = 0, Once = 1, Loop = 2 }
+	public enum PlayMode { StopAll = 4 }
+	public enum WrapMode { Once = 1, Loop = 2 }
 
 	public class AnimationClip : Object
 	{
@@ -87,7 +83,6 @@ namespace UnityEngine
 		public bool isPlaying { get { return states.Exists(s => s.enabled); } }
 		public bool IsPlaying(string n) { AnimationState s = this[n]; return s != null && s.enabled; }
 
-		public bool Play() { return clip != null && Play(clip.name); }
 		public bool Play(string n)
 		{
 			AnimationState st = this[n];
@@ -101,9 +96,7 @@ namespace UnityEngine
 			return true;
 		}
 		public bool Play(string n, PlayMode mode) { return Play(n); }
-		public void CrossFade(string n) { Play(n); }
 		public void CrossFade(string n, float fadeLength) { Play(n); }
-		public void Stop() { foreach (AnimationState s in states) { s.enabled = false; s.time = 0; } }
 
 		internal override void Activated(bool on) { if (on && playAutomatically && clip != null) Play(clip.name); }
 		internal override void Tick(float dt)
@@ -165,13 +158,11 @@ namespace UnityEngine
 			shots.Add(c.length);
 			Debug.Log("[Audio] " + name + " plays " + c.name + " once");
 		}
-		public void PlayOneShot(AudioClip c, float volumeScale) { PlayOneShot(c); }
 		public void Stop()
 		{
 			if (playing && clip != null) Debug.Log("[Audio] " + name + " stops " + clip.name);
 			playing = false; time = 0; shots.Clear();
 		}
-		public void Pause() { playing = false; }
 
 		internal override void Activated(bool on)
 		{

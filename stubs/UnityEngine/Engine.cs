@@ -112,7 +112,7 @@ namespace UnityEngine
 			try
 			{
 				object r = m.Invoke(mb, args);
-				if (r is IEnumerator && m.Name != "GetEnumerator") StartCoroutine(mb, (IEnumerator)r, m.Name);
+				if (r is IEnumerator && m.Name != "GetEnumerator") StartCoroutine(mb, (IEnumerator)r);
 				return r;
 			}
 			catch (TargetInvocationException e) { Report(e.InnerException); }
@@ -338,7 +338,7 @@ namespace UnityEngine
 
 		// ---- coroutines ----
 
-		internal static Coroutine StartCoroutine(MonoBehaviour owner, IEnumerator routine, string method)
+		internal static Coroutine StartCoroutine(MonoBehaviour owner, IEnumerator routine)
 		{
 			if (routine == null) return null;
 			if (!owner.gameObject.activeInHierarchy)
@@ -346,7 +346,7 @@ namespace UnityEngine
 				Debug.LogError("Coroutine couldn't be started because the the game object '" + owner.name + "' is inactive!");
 				return null;
 			}
-			Coroutine c = new Coroutine { owner = owner, routine = routine, method = method };
+			Coroutine c = new Coroutine { owner = owner, routine = routine };
 			coroutines.Add(c);
 			Step(c);
 			return c;
@@ -368,7 +368,7 @@ namespace UnityEngine
 			c.frame = Time.frameCount;
 			c.atEnd = y is WaitForEndOfFrame;
 			c.until = y is WaitForSeconds ? Time.time + ((WaitForSeconds)y).seconds : 0;
-			c.wait = y is IEnumerator ? StartCoroutine(c.owner, (IEnumerator)y, null) : y;
+			c.wait = y;
 			c.endPass = endOfFrame;
 		}
 
@@ -376,7 +376,6 @@ namespace UnityEngine
 		{
 			if (c.atEnd) return endOfFrame && !(c.endPass && c.frame == Time.frameCount);
 			if (endOfFrame || c.frame >= Time.frameCount) return false;
-			if (c.wait is Coroutine) return ((Coroutine)c.wait).done;
 			if (c.wait is AsyncOperation) return ((AsyncOperation)c.wait).isDone;
 			if (c.wait is CustomYieldInstruction) return !((CustomYieldInstruction)c.wait).keepWaiting;
 			return Time.time >= c.until - 1e-4f;
@@ -386,12 +385,6 @@ namespace UnityEngine
 		{
 			foreach (Coroutine c in coroutines.ToArray())
 				if (!c.done && coroutines.Contains(c) && Ready(c)) Step(c);
-		}
-
-		internal static IEnumerator Later(MonoBehaviour mb, string method, float time)
-		{
-			yield return new WaitForSeconds(time);
-			Call(mb, method);
 		}
 
 		// ---- the frame ----
@@ -447,7 +440,6 @@ namespace UnityEngine
 	{
 		internal MonoBehaviour owner;
 		internal IEnumerator routine;
-		internal string method;
 		internal object wait;
 		internal float until;
 		internal int frame;

@@ -5,19 +5,15 @@ using System.Collections.Generic;
 
 namespace UnityEngine
 {
-	public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
+	public enum TouchPhase { Began, Moved, Ended }
 
 	public struct Touch
 	{
-		public Vector2 position;
 		public Vector2 deltaPosition;
 		public TouchPhase phase;
 	}
 
-	public enum KeyCode
-	{
-		A = 97, B, C, D, E, F, G, H, I, J, K, L, M, N, O, P, Q, R, S, T, U, V, W, X, Y, Z,
-	}
+	public enum KeyCode { A = 97, S = 115 }
 
 	public class Gyroscope
 	{
@@ -60,9 +56,9 @@ namespace UnityEngine
 		}
 		public static void MouseMove(float x, float y) { mouse = new Vector3(x, y, 0); }
 		public static void MouseUp() { held = false; up = true; }
-		public static void SetTouch(TouchPhase phase, Vector2 position, Vector2 delta)
+		public static void SetTouch(TouchPhase phase, Vector2 delta)
 		{
-			touch = new Touch { phase = phase, position = position, deltaPosition = delta };
+			touch = new Touch { phase = phase, deltaPosition = delta };
 		}
 		public static void KeyDown(KeyCode key) { keys.Add(key); }
 
@@ -86,7 +82,7 @@ namespace UnityEngine
 		internal static Event GuiEvent()
 		{
 			EventType type = down ? EventType.MouseDown : up ? EventType.MouseUp : EventType.Repaint;
-			return new Event { type = type, clickCount = down ? clicks : 0, mousePosition = new Vector2(mouse.x, Screen.height - mouse.y) };
+			return new Event { type = type, clickCount = down ? clicks : 0 };
 		}
 
 		internal static void EndFrame() { down = up = false; touch = null; keys.Clear(); }
@@ -99,7 +95,6 @@ namespace UnityEngine
 		public static Event current;
 		public EventType type;
 		public int clickCount;
-		public Vector2 mousePosition;
 		public bool isMouse { get { return type == EventType.MouseDown || type == EventType.MouseUp; } }
 	}
 }

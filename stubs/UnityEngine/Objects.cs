@@ -48,7 +48,6 @@ namespace UnityEngine
 						if (type.IsInstanceOfType(c)) return c;
 			return null;
 		}
-		public static T FindObjectOfType<T>() where T : Object { return (T)FindObjectOfType(typeof(T)); }
 	}
 
 	[AttributeUsage(AttributeTargets.Field)] public class SerializeField : Attribute { }
@@ -105,18 +104,6 @@ namespace UnityEngine
 			return null;
 		}
 		public T[] GetComponents<T>() { return components.FindAll(c => c is T && c.Alive).ConvertAll(c => (T)(object)c).ToArray(); }
-		public T GetComponentInChildren<T>()
-		{
-			T c = GetComponent<T>();
-			if (c != null && !c.Equals(null)) return c;
-			foreach (Transform t in tr.children)
-			{
-				if (!t.gameObject.activeSelf) continue;
-				c = t.gameObject.GetComponentInChildren<T>();
-				if (c != null && !c.Equals(null)) return c;
-			}
-			return default(T);
-		}
 		public T[] GetComponentsInChildren<T>(bool includeInactive = false)
 		{
 			List<T> list = new List<T>();
@@ -128,15 +115,6 @@ namespace UnityEngine
 			if (!includeInactive && !activeFlag) return;
 			list.AddRange(GetComponents<T>());
 			foreach (Transform t in tr.children) t.gameObject.Collect(list, includeInactive);
-		}
-		public T GetComponentInParent<T>()
-		{
-			for (Transform t = tr; t != null; t = t.parentTr)
-			{
-				T c = t.gameObject.GetComponent<T>();
-				if (c != null && !c.Equals(null)) return c;
-			}
-			return default(T);
 		}
 
 		public void SendMessage(string method) { SendMessage(method, null); }
@@ -171,12 +149,7 @@ namespace UnityEngine
 		internal override void SetName(string value) { owner.name = value; }
 		public string tag { get { return owner.tag; } set { owner.tag = value; } }
 		public T GetComponent<T>() { return owner.GetComponent<T>(); }
-		public T[] GetComponents<T>() { return owner.GetComponents<T>(); }
-		public T GetComponentInChildren<T>() { return owner.GetComponentInChildren<T>(); }
-		public T[] GetComponentsInChildren<T>(bool includeInactive = false) { return owner.GetComponentsInChildren<T>(includeInactive); }
-		public T GetComponentInParent<T>() { return owner.GetComponentInParent<T>(); }
 		public void SendMessage(string method) { owner.SendMessage(method, null); }
-		public void SendMessage(string method, object value) { owner.SendMessage(method, value); }
 
 		/// <summary>Called by the frame loop each frame while active: animation and audio advance here.</summary>
 		internal virtual void Tick(float dt) { }
@@ -219,24 +192,18 @@ namespace UnityEngine
 	{
 		internal bool awoken, started;
 
-		public Coroutine StartCoroutine(IEnumerator routine) { return Engine.StartCoroutine(this, routine, null); }
+		public Coroutine StartCoroutine(IEnumerator routine) { return Engine.StartCoroutine(this, routine); }
 		public Coroutine StartCoroutine(string method) { return StartCoroutine(method, null); }
 		public Coroutine StartCoroutine(string method, object value)
 		{
 			MethodInfo m = Engine.FindMethod(GetType(), method, value == null ? 0 : 1) ?? Engine.FindMethod(GetType(), method, 1);
 			if (m == null) { Debug.LogError("Coroutine '" + method + "' couldn't be started!"); return null; }
 			object[] args = m.GetParameters().Length == 0 ? new object[0] : new object[] { value };
-			return Engine.StartCoroutine(this, (IEnumerator)m.Invoke(this, args), method);
+			return Engine.StartCoroutine(this, (IEnumerator)m.Invoke(this, args));
 		}
 		public void StopCoroutine(IEnumerator routine) { Engine.StopCoroutines(this, c => c.routine == routine); }
 		public void StopCoroutine(Coroutine routine) { Engine.StopCoroutines(this, c => c == routine); }
-		public void StopCoroutine(string method) { Engine.StopCoroutines(this, c => c.method == method); }
 		public void StopAllCoroutines() { Engine.StopCoroutines(this, c => true); }
-
-		public void Invoke(string method, float time)
-		{
-			StartCoroutine(Engine.Later(this, method, time));
-		}
 
 		public static void print(object message) { Debug.Log(message); }
 	}
@@ -276,7 +243,6 @@ namespace UnityEngine
 			get { return parentTr == null ? localScl : Vector3.Scale(parentTr.lossyScale, localScl); }
 		}
 		public Vector3 forward { get { return rotation * Vector3.forward; } }
-		public Vector3 right { get { return rotation * Vector3.right; } }
 		public Vector3 up { get { return rotation * Vector3.up; } }
 
 		public Vector3 TransformPoint(Vector3 p)
@@ -293,7 +259,6 @@ namespace UnityEngine
 		static float Div(float a, float b) { return b == 0 ? 0 : a / b; }
 
 		public Transform parent { get { return parentTr; } set { SetParent(value, true); } }
-		public void SetParent(Transform p) { SetParent(p, true); }
 		public void SetParent(Transform p, bool worldPositionStays)
 		{
 			Vector3 pos = position, scl = lossyScale;
@@ -336,7 +301,6 @@ namespace UnityEngine
 		public void Translate(Vector3 d, Space space) { position += space == Space.Self ? rotation * d : d; }
 		public void Rotate(Vector3 euler) { localRot = localRot * Quaternion.Euler(euler); }
 		public void Rotate(float x, float y, float z) { Rotate(new Vector3(x, y, z)); }
-		public void LookAt(Transform target) { LookAt(target.position); }
 		public void LookAt(Vector3 point)
 		{
 			Vector3 d = point - position;

@@ -1,5 +1,5 @@
 // Stand-in for the iTween tweening library: MoveTo with "position", "islocal" and "speed" (units a
-// second, or "time" in seconds) moves the object there at a steady pace; Stop ends the object's tweens.
+// second) moves the object there at a steady pace; Stop ends the object's tweens.
 using System.Collections;
 using UnityEngine;
 
@@ -21,9 +21,7 @@ public class iTween : MonoBehaviour
 		iTween t = target.AddComponent<iTween>();
 		t.local = args.ContainsKey("islocal") && (bool)args["islocal"];
 		t.target = (Vector3)args["position"];
-		float dist = Vector3.Distance(t.local ? target.transform.localPosition : target.transform.position, t.target);
-		t.speed = args.ContainsKey("speed") ? System.Convert.ToSingle(args["speed"])
-			: dist / System.Math.Max(1e-3f, args.ContainsKey("time") ? System.Convert.ToSingle(args["time"]) : 1f);
+		t.speed = System.Convert.ToSingle(args["speed"]);
 	}
 
 	public static void Stop(GameObject target)
