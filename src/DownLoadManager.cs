@@ -1,5 +1,6 @@
 using UnityEngine;
 using System.Collections;
+using System.Collections.Generic;
 using System.IO;
 using UnityEngine.UI;
 using EasyAR;
@@ -37,6 +38,7 @@ public class DownLoadManager : MonoBehaviour
 	private bool loadvideo;
 	private ThreadTest thread;
 	private AssetBundleCreateRequest bb;
+	private Dictionary<GameObject, Coroutine> loads = new Dictionary<GameObject, Coroutine> ();
 
 	[HideInInspector]
 	public float timejindu;
@@ -54,7 +56,7 @@ public class DownLoadManager : MonoBehaviour
 	public static DownLoadManager GetInstance()
 	{
 		if (!Instance) {
-			Instance = new DownLoadManager();
+			Instance = (DownLoadManager)FindObjectOfType (typeof(DownLoadManager));
 		}
 		return Instance;
 	}
@@ -129,7 +131,7 @@ public class DownLoadManager : MonoBehaviour
 		Debug.Log("******hello World*****"+url);
 		string ul = "file://" + url;
 		if(File.Exists(url)){
-			StartCoroutine (Load(name,gameObj,url,bundleName));
+			loads[gameObj] = StartCoroutine (Load(name,gameObj,url,bundleName));
 			Debug.Log("you~~~~~~");
 		} else{
 			string urll = "http://downloads.example/" + name+".bundle";
@@ -143,7 +145,7 @@ public class DownLoadManager : MonoBehaviour
 	{
 		if (fo != null) {
 			if (fo.obj.activeSelf) {
-				StartCoroutine (Load (fo.name, fo.obj, fo.url, fo.bundleName));
+				loads[fo.obj] = StartCoroutine (Load (fo.name, fo.obj, fo.url, fo.bundleName));
 			}
 			foo = null;
 		}
@@ -170,7 +172,9 @@ public class DownLoadManager : MonoBehaviour
 
 	public void StopDownBundle(string name,GameObject gameObj,string url,string bundleName)
 	{
-		StopCoroutine (Load(name, gameObj, url, bundleName));
+		if (loads.ContainsKey (gameObj)) {
+			StopCoroutine (loads[gameObj]);
+		}
 		ShowUI = false;
 		jindu.transform.parent.gameObject.SetActive (ShowUI);
 	}
@@ -193,6 +197,10 @@ public class DownLoadManager : MonoBehaviour
 
 		if (www.error != null && www.error != "")
 		{
+			ShowUI = false;
+			jindu.transform.parent.gameObject.SetActive (ShowUI);
+			www.Dispose();
+			www = null;
 			yield break;
 		}
 
@@ -223,7 +231,7 @@ public class DownLoadManager : MonoBehaviour
 		bb = null;
 		bb = AssetBundle.LoadFromFileAsync (url);
 		yield return bb;
-		if (bb.isDone) {
+		if (bb.isDone && bb.assetBundle != null) {
 			timejindu = 0;
 			if (jindu.transform.parent.gameObject.activeSelf) {
 				jindu.transform.parent.gameObject.SetActive (false);
@@ -243,6 +251,7 @@ public class DownLoadManager : MonoBehaviour
 			EasyImageTargetBehaviour targetBehaviour = gameObj.GetComponent<EasyImageTargetBehaviour> ();
 			if (!targetBehaviour) {
 				Debug.Log ("faild~~~~~~~~~~~");
+				bb.assetBundle.Unload (false);
 				Communication.LoadFaile ("faile");
 			} else {
 				ShowUI = false;

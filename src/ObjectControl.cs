@@ -159,8 +159,8 @@ public class ObjectControl : MonoBehaviour
                         {
                             tmvideoObj = Instantiate(Resources.Load("tmPlane") as GameObject);
                         }
-                        tmvideoObj.transform.localRotation = Quaternion.identity;
                         tmvideoObj.transform.parent = transform;
+                        tmvideoObj.transform.localRotation = Quaternion.identity;
                         SetVideoNormal(tmvideoObj.GetComponent<VideoPlayerBehaviour>(), transform.name);
                         string downName = transform.name.Split('-')[2];
                         string filename = downName + "Android";

@@ -22,7 +22,7 @@ public class ThreadTest : MonoBehaviour {
 	}
 	public static ThreadTest Getinstant(){
 		if (instant == null) {
-			instant=new ThreadTest();
+			instant=(ThreadTest)FindObjectOfType(typeof(ThreadTest));
 		}
 		return instant;
 	}
@@ -100,7 +100,7 @@ public class BundleThread{
 	private DownLoadManager download;
 	private Info fo;
 	/// <summary>
-	/// Set on completion of any kind, because the handler does not look at e.Error or e.Cancelled.
+	/// Set on completion of any kind, so the thread is dropped whether or not the download worked.
 	/// </summary>
 	public bool k;//判断线程是否下载完成
 	public BundleThread(string url,string filePath,Info fo){
@@ -122,9 +122,13 @@ public class BundleThread{
 	void c_AsyncCompletedEventHandler(object sender,System.ComponentModel.AsyncCompletedEventArgs e)
 	{
 		// Runs on a WebClient thread. It only hands over the Info and sets flags for the main
-		// thread to act on.
-		download.foo=fo;
-		download.complte = true;
+		// thread to act on; a failed download is not handed over, and the file it left is removed.
+		if (e.Error == null && !e.Cancelled) {
+			download.foo=fo;
+			download.complte = true;
+		} else {
+			System.IO.File.Delete (_filePath);
+		}
 		k = true;
 		UnityEngine.Debug.Log("xiaziawancheng");
 	}
@@ -166,9 +170,13 @@ public class VideoThread{
 	
 	void c_AsyncCompletedEventHandler(object sender,System.ComponentModel.AsyncCompletedEventArgs e)
 	{
-		// Playback is requested only through the startPlay flag. No Unity call is made from this
-		// thread.
-		_video.startPlay=true;
+		// Playback is requested only through the startPlay flag, and only for a finished download.
+		// No Unity call is made from this thread.
+		if (e.Error == null && !e.Cancelled) {
+			_video.startPlay=true;
+		} else {
+			System.IO.File.Delete (_filePath);
+		}
 		k = true;
 		UnityEngine.Debug.Log("xiaziawancheng");
 	}

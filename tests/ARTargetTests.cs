@@ -58,6 +58,37 @@ namespace Tests
 		}
 
 		[Fact]
+		public void StoppedBundleLoadPutsNothingOnTheTarget()
+		{
+			using (Scene s = new Scene())
+			{
+				Put(s.Data, "cowAndroid.bundle", "cow");
+				s.Run("found cow", "frames 1");
+				DownLoadManager.GetInstance().StopDownBundle("cowAndroid", Host.Find("cow"), s.Data + "/cowAndroid.bundle", "cow");
+				s.Run("wait 0.5");
+				Assert.Equal(0, Host.Find("cow").transform.childCount);
+			}
+		}
+
+		[Fact]
+		public void TargetFoundAfterItsDownloadManagerWasReplacedLoadsThroughTheNewOne()
+		{
+			using (Scene s = new Scene())
+			{
+				Put(s.Data, "demoAndroid.bundle", "demo");
+				// A second manager comes in, then the first goes, and its OnDestroy clears the instance.
+				Engine.Loading = true;
+				GameObject second = new GameObject("DownLoadManager2");
+				second.AddComponent<DownLoadManager>();
+				Engine.Loading = false;
+				Engine.Load(second);
+				UnityEngine.Object.Destroy(Host.Find("DownLoadManager"));
+				s.Run("frames 1", "found demo", "wait 0.5");
+				Assert.Equal("demo(Clone)", Host.Find("demo").transform.GetChild(0).name);
+			}
+		}
+
+		[Fact]
 		public void BundleOnlyOnTheServerIsDownloadedWithProgressThenLoaded()
 		{
 			using (Scene s = new Scene())
@@ -70,6 +101,24 @@ namespace Tests
 				Assert.True(File.Exists(Path.Combine(s.Data, "cowAndroid.bundle")));
 				Assert.Equal("cow(Clone)", Host.Find("cow").transform.GetChild(0).name);
 				Assert.Equal(1, s.Count("DownLoadSucess(\"OK\")"));
+			}
+		}
+
+		[Fact]
+		public void FailedDownloadIsNotLoadedAndAnEmptyBundleLoadsNothing()
+		{
+			using (Scene s = new Scene())
+			{
+				s.Run("found cow");
+				Until(() => s.Count("guanbixiancheng") == 1);
+				s.Run("frames 2");
+				Assert.Equal(0, s.Count("Unable to"));
+				Assert.False(File.Exists(Path.Combine(s.Data, "cowAndroid.bundle")));
+				Put(s.Data, "demoAndroid.bundle", "");
+				s.Run("found demo", "wait 0.5");
+				Assert.Equal(1, s.Count("Unable to read header"));
+				Assert.False(Host.Find("BundleManager/loading").activeSelf);
+				Assert.Equal(0, Host.Find("demo").transform.childCount);
 			}
 		}
 
@@ -110,8 +159,10 @@ namespace Tests
 				own.AddComponent<VideoPlayerBehaviour>();
 				Engine.Loading = false;
 				Resources.Add("tmvideo-a-b", own);
+				Host.Find("tmvideo-a-b").transform.rotation = Quaternion.Euler(0, 90, 0);
 				s.Run("found tmvideo-a-b", "wait 0.2");
 				Assert.False(Get<VideoPlayerBehaviour>("tmvideo-a-b/own(Clone)").IsOpen);
+				Assert.Equal(Vector3.zero, Host.Find("tmvideo-a-b/own(Clone)").transform.localEulerAngles);
 				Assert.NotNull(Engine.Find("tmvideo-a-b/b(Clone)"));
 			}
 		}
@@ -169,6 +220,21 @@ namespace Tests
 		}
 
 		[Fact]
+		public void VideosThatDownloadButCannotPlayAreDownloadedOnce()
+		{
+			using (Scene s = new Scene())
+			{
+				Put(s.Data, "movie1.mp4", "video");
+				Put(s.Served, "movie2.mp4", "");
+				Put(s.Served, "loopvideo.mp4", "");
+				s.Run("found movie", "found loop");
+				Until(() => s.Count("cannot open") == 4);
+				s.Run("wait 1");
+				Assert.Equal(2, s.Count("SAVING DONE"));
+			}
+		}
+
+		[Fact]
 		public void LoopingVideoIsDownloadedThenOpensLooping()
 		{
 			using (Scene s = new Scene())
@@ -193,6 +259,13 @@ namespace Tests
 				s.Run("found ptvideo-a-b", "found tmvideo-a-b", "wait 0.2");
 				VideoPlayerBehaviour pt = Get<VideoPlayerBehaviour>("ptvideo-a-b/ptPlane(Clone)"), tm = Get<VideoPlayerBehaviour>("tmvideo-a-b/tmPlane(Clone)");
 				Assert.False(pt.IsOpen || tm.IsOpen);
+				// A failed download opens nothing and leaves no file.
+				int mark = s.Mark();
+				ThreadTest.Getinstant().LoadVideo("http://videos.example/none.mp4", s.Data + "/tmvideo-a-b.mp4", tm);
+				Until(() => s.Count("guanbixiancheng", mark) == 1);
+				s.Run("frames 2");
+				Assert.Equal(0, s.Count("[Video]", mark));
+				Assert.False(File.Exists(Path.Combine(s.Data, "tmvideo-a-b.mp4")));
 				Get<ObjectControl>("ptvideo-a-b").LoadMP4(pt);
 				ThreadTest.Getinstant().LoadVideo("http://videos.example/tmvideo-a-b.mp4", s.Data + "/tmvideo-a-b.mp4", tm);
 				Until(() => pt.IsOpen && tm.IsOpen);

@@ -69,9 +69,11 @@ namespace EasyAR
 			isPlay = false;
 
 			Debug.Log ("easyar:"+this.name+"Playfaild");
-			// A missing or unreadable file leads here; after a successful download the file is
-			// opened again.
-			DownLoadMp4 ();
+			// A missing or unreadable file leads here; it is downloaded once, and after a successful
+			// download the file is opened again.
+			if (!DownOk) {
+				DownLoadMp4 ();
+			}
 		}
 		//当视频播放结束
 		private void OnVideoReachEndEvent(object sender, System.EventArgs e){
@@ -94,6 +96,8 @@ namespace EasyAR
 			if (!string.IsNullOrEmpty (www.error)) {
 				Debug.LogError (www.error);
 				// On a download error nothing is saved and Open is not retried.
+				www.Dispose ();
+				www = null;
 				yield break;
 			}
 			Debug.LogError ("easyar:SAVING DOWNLOAD  " + www.url + " to " + filePath);

@@ -60,8 +60,10 @@ namespace EasyAR
 		//当视频打开失败
 		private void OnVideoErrorEvent(object sender, System.EventArgs e) {
 			Debug.Log ("easyar:"+this.name+"Playfaild");
-			// A missing local file ends up here and triggers the download.
-			DownLoadMp4 ();
+			// A missing local file ends up here and triggers the download, once.
+			if (!DownOk) {
+				DownLoadMp4 ();
+			}
 		}
 		//当视频播放结束
 		private void OnVideoReachEndEvent(object sender, System.EventArgs e){
@@ -83,6 +85,8 @@ namespace EasyAR
 			yield return www;
 			if (!string.IsNullOrEmpty (www.error)) {
 				Debug.LogError (www.error);
+				www.Dispose ();
+				www = null;
 				yield break;
 			}
 			Debug.LogError ("easyar:SAVING DOWNLOAD  " + www.url + " to " + filePath);

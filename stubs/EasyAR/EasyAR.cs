@@ -1,8 +1,8 @@
 // Stand-in for the EasyAR SDK (image tracking and video playback on the camera image). There is no
 // camera here: the host says when the tracker sees or loses a target (ImageTrackerBehaviour.Found /
 // Lost), which activates or deactivates the target object; a stopped tracker finds nothing. A video
-// "opens" when the file at Path exists (VideoReadyEvent), else it fails (VideoErrorEvent); play,
-// pause, seek and volume keep their state. No frames are decoded.
+// "opens" when the file at Path exists and is not empty (VideoReadyEvent), else it fails
+// (VideoErrorEvent); play, pause, seek and volume keep their state. No frames are decoded.
 using System;
 using System.IO;
 using UnityEngine;
@@ -41,12 +41,12 @@ namespace EasyAR
 		protected virtual void Start() { if (OpenWhenStart) Open(); }
 		protected virtual void Update() { if (IsPlaying) Position += Time.deltaTime; }
 
-		/// <summary>Opens the file at Path; a "file://" prefix is allowed.</summary>
+		/// <summary>Opens the file at Path; a "file://" prefix is allowed. An empty file cannot be played.</summary>
 		public void Open()
 		{
 			string file = Path ?? "";
 			if (file.StartsWith("file://")) file = file.Substring(7);
-			IsOpen = file.Length > 0 && File.Exists(file);
+			IsOpen = file.Length > 0 && File.Exists(file) && new FileInfo(file).Length > 0;
 			Position = 0;
 			Debug.Log("[Video] " + name + (IsOpen ? " opened " : " cannot open ") + Path);
 			EventHandler e = IsOpen ? VideoReadyEvent : VideoErrorEvent;

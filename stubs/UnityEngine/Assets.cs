@@ -1,7 +1,7 @@
 // Stand-in for the Unity engine's assets and storage: Resources (assets the host registers),
 // Application, PlayerPrefs (in memory), WWW (real HTTP on a worker thread, or a file:// read),
-// AssetBundle (a bundle file is plain text, one asset name a line), Texture2D (a blank screen read
-// and encoded as a real JPEG through System.Drawing) and Sprite.
+// AssetBundle (a bundle file is plain text, one asset name a line; an empty file is no bundle),
+// Texture2D (a blank screen read and encoded as a real JPEG through System.Drawing) and Sprite.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -105,7 +105,8 @@ namespace UnityEngine
 		public static AssetBundleCreateRequest LoadFromFileAsync(string path)
 		{
 			AssetBundleCreateRequest r = new AssetBundleCreateRequest { isDone = true };
-			if (File.Exists(path))
+			if (File.Exists(path) && new FileInfo(path).Length == 0) Debug.LogError("Unable to read header from archive file: " + path);
+			else if (File.Exists(path))
 			{
 				r.assetBundle = new AssetBundle { name = Path.GetFileName(path) };
 				foreach (string line in File.ReadAllLines(path)) if (line.Trim().Length > 0) r.assetBundle.names.Add(line.Trim());
@@ -113,6 +114,8 @@ namespace UnityEngine
 			else Debug.LogError("Unable to open archive file: " + path);
 			return r;
 		}
+
+		public void Unload(bool unloadAllLoadedObjects) { names.Clear(); }
 
 		public AssetBundleRequest LoadAssetAsync(string assetName, Type type)
 		{
