@@ -26,7 +26,7 @@ public class BundleManager : MonoBehaviour
 	public static BundleManager GetInstance()
 	{
 		if (!Instance) {
-			Instance = new BundleManager();
+			Instance = (BundleManager)FindObjectOfType (typeof(BundleManager));
 		}
 		return Instance;
 	}

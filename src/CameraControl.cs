@@ -32,7 +32,7 @@ public class CameraControl : MonoBehaviour
 	public static CameraControl GetInstance()
 	{
 		if (!Instance) {
-			Instance = new CameraControl();
+			Instance = (CameraControl)FindObjectOfType (typeof(CameraControl));
 		}
 		return Instance;
 	}

@@ -33,7 +33,7 @@ public class Communication : MonoBehaviour
 	{
 		if (null == Instance)
 		{
-			Instance = new Communication();
+			Instance = (Communication)FindObjectOfType(typeof(Communication));
 		}
 		return Instance;
 	}

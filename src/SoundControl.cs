@@ -13,7 +13,7 @@ public class SoundControl :MonoBehaviour  {
 	private static bool isPlay=true;// 控制播放
 	public  static SoundControl GetInstance(){
 		if (Instance == false) {
-			Instance = new SoundControl ();
+			Instance = (SoundControl)FindObjectOfType (typeof(SoundControl));
 			
 		}
 		return Instance;
@@ -83,9 +83,8 @@ public class SoundControl :MonoBehaviour  {
 			pb.Stop ();
 			
 		}
-		// isPlay is left true, so the next Chick call stops the music rather than starting it.
 		i = 0;
-		isPlay = true;
+		isPlay = false;
 	}
 	//播放交互音乐
 	public void onChick(string play){

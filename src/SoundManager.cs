@@ -25,7 +25,7 @@ public class SoundManager : MonoBehaviour {
 	}
 	public SoundManager GetInstance(){
 		if (Instance == null) {
-			Instance=new SoundManager();
+			Instance=(SoundManager)FindObjectOfType(typeof(SoundManager));
 		}
 		return Instance;
 	}

@@ -67,6 +67,28 @@ namespace Tests
 				Assert.Null(fresh.FindAudio("hen"));
 				s.Run("frames 1");
 				Assert.Equal("hen", fresh.FindAudio("hen").name);
+				Assert.Equal("hen", fresh.GetInstance().FindAudio("hen").name);
+			}
+		}
+
+		[Fact]
+		public void LoadSoundWokenBeforeSoundControlPushesToIt()
+		{
+			using (Scene s = new Scene())
+			{
+				// As at a start where the scene wakes a LoadSound before the SoundControl.
+				typeof(SoundControl).GetField("Instance", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, null);
+				Host.Find("SoundControl").SetActive(false);
+				Engine.Loading = true;
+				LoadSound load = new GameObject("LoadSound2").AddComponent<LoadSound>();
+				ARScene.Set(load, "BGM", new[] { Build.Clip("bgm9", 30) });
+				GameObject sound = new GameObject("SoundControl2");
+				sound.AddComponent<SoundControl>();
+				Engine.Loading = false;
+				Engine.Load(load.gameObject, sound);
+				int mark = s.Mark();
+				load.pushSound();
+				Assert.Equal(new[] { "plays bgm9 (loop)" }, Audio(s, mark, "SoundControl2"));
 			}
 		}
 
