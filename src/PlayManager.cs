@@ -214,14 +214,14 @@ public class PlayManager : MonoBehaviour {
 	}
 	//控制人物换衣服  当开始为 two 时一共2种换装状态 three时 3个换装状态
 	private void Automatic(runing type){													
-		//设置成三轨道换装
-		if(type == runing.three){									
+		//设置成二轨道换装
+		if(type == runing.two){									
 			//设置人物的tag 在left和right中切换
 			PlayTag();															
 			//设置人物的衣服
 			SetPant(runningTwo);												
 		}
-		//设置成二轨到换装
+		//设置成三轨道换装
 		else{																	
 			//设置人物的tag为middle
 			player.tag = "middle";												

@@ -167,10 +167,10 @@ public class UIMan : MonoBehaviour {
 			}
 			else{
 				//将分数和秒数都写进了
-				timeText.text = DT_Minute2.ToString()+DT_Second2.ToString();
+				timeText.text = DT_Minute2.ToString()+":"+DT_Second2.ToString("00");
 			}
 			//订单如果是20秒
-			if(DT_Second2 == 20){
+			if(DT_Minute2 == 0 && DT_Second2 == 20){
 				//打印秒数
 				Debug.Log(DT_Minute2+","+DT_Second2);
 				//开启速成面板

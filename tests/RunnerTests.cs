@@ -67,18 +67,19 @@ namespace Tests
 		{
 			using (Scene s = Start(false))
 			{
-				// Idle before ready-go: a swipe does nothing.
+				// The first frame put the chick on a side lane of the two-lane anchors, where it stands until it
+				// moves; idle before ready-go, a swipe does nothing.
 				s.Run("swipe 60 0", "frames 3");
-				Assert.Equal("middle", Player.tag);
+				Assert.Equal("Two/right", Player.transform.parent.parent.name + "/" + Player.transform.parent.name);
 				Assert.Equal(0, Player.transform.position.x);
 				s.Run("send UI/ready ReadyGoOver", "wait 1");
 				Assert.Equal("running", D.chickenAim_now);
-				foreach (string[] step in new[] { new[] { "swipe 60 0", "left", "-2" }, new[] { "swipe -60 0", "middle", "0" },
-					new[] { "swipe -60 0", "right", "2" }, new[] { "swipe -60 0", "right", "2" }, new[] { "key S", "middle", "0" }, new[] { "key A", "right", "2" } })
+				foreach (string[] step in new[] { new[] { "swipe 60 0", "Three/middle", "0" }, new[] { "swipe 60 0", "Three/left", "-2" },
+					new[] { "swipe -60 0", "Three/middle", "0" }, new[] { "swipe -60 0", "Three/right", "2" }, new[] { "swipe -60 0", "Three/right", "2" }, new[] { "key S", "Three/middle", "0" }, new[] { "key A", "Three/right", "2" } })
 				{
 					s.Run(step[0], "frames 4");
-					Assert.Equal(step[1], Player.tag);
-					Assert.Equal("Three/" + step[1], Player.transform.parent.parent.name + "/" + Player.transform.parent.name);
+					Assert.Equal(step[1].Split('/')[1], Player.tag);
+					Assert.Equal(step[1], Player.transform.parent.parent.name + "/" + Player.transform.parent.name);
 					Assert.Equal(float.Parse(step[2]), Player.transform.position.x, 3);
 				}
 				Transform rig = Host.Find("rig").transform;
@@ -183,10 +184,10 @@ namespace Tests
 					Assert.NotEqual(type, D._runType);
 					type = D._runType;
 					s.Run("frames 1");
-					// Three: the chick from the middle goes to a random side lane of the two-lane anchors, where it
-					// stands until it moves; two: back to the middle of the three.
-					Assert.Equal(type == PlayManager.runing.three ? "Two" : "Three", Player.transform.parent.parent.name);
-					Assert.Contains(Player.tag, type == PlayManager.runing.three ? new[] { "left", "right" } : new[] { "middle" });
+					// Two: the chick from the middle goes to a random side lane of the two-lane anchors, where it
+					// stands until it moves; three: back to the middle of the three.
+					Assert.Equal(type == PlayManager.runing.two ? "Two" : "Three", Player.transform.parent.parent.name);
+					Assert.Contains(Player.tag, type == PlayManager.runing.two ? new[] { "left", "right" } : new[] { "middle" });
 					Assert.Equal(Player.transform.parent.name, Player.tag);
 					Assert.Equal(0, Player.transform.position.x, 3);
 				}
