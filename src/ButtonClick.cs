@@ -16,14 +16,15 @@ public class ButtonClick : MonoBehaviour {
 	
 	}
 	/// <summary>
-	/// Listeners are added on every enable without being removed, so after several enables one
-	/// click runs the handler several times.
+	/// Listeners are set again on every enable, so one click runs each handler once.
 	/// </summary>
 	void OnEnable()
 	{
+		chongBo.GetComponent<UnityEngine.UI.Button> ().onClick.RemoveAllListeners ();
 		chongBo.GetComponent<UnityEngine.UI.Button> ().onClick.AddListener (() => {
 			restSiJi.RestScene();		
 		});
+		youXi.GetComponent<UnityEngine.UI.Button> ().onClick.RemoveAllListeners ();
 		youXi.GetComponent<UnityEngine.UI.Button> ().onClick.AddListener (() => {
 			restSiJi.StartPlayGame();		
 		});

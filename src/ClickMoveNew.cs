@@ -87,6 +87,7 @@ public class ClickMoveNew : MonoBehaviour
         animZhuoDan = false;
         isMove = false;
         buttonDown = true;
+        isPlane = true;
         danNum = 0;
         isDanNum = true;
 

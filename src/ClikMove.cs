@@ -63,11 +63,8 @@ public class ClikMove : MonoBehaviour
 				jiDanObj.transform.parent = chuChang.transform;
 
 				gongJi.transform.LookAt(mTargetPos);
-
+				isMove = true;
 			}
-			// Set on any tap with the button enabled, even when the ray hits nothing, so the hen
-			// heads to the previous target.
-			isMove = true;
 		}
 
 		if (isMove)

@@ -43,7 +43,6 @@ public class JiDan1 : MonoBehaviour {
         // isAnim is false during run and peck animations so a tap cannot interrupt them.
         if (Input.GetMouseButtonDown(0) && isAnim)
         {
-            isPlayRandomAnim = false;
             Vector3 mousePos = Input.mousePosition;
             Ray ray = Camera.main.ScreenPointToRay(mousePos);
 
@@ -55,6 +54,7 @@ public class JiDan1 : MonoBehaviour {
                 if (hitInfo.collider.name == "xiaoji 1(Clone)"){
 
                     Debug.Log("小鸡开始说话"+hitInfo.collider.name);
+                    isPlayRandomAnim = false;
                     
                         anim.CrossFade("ShuoHuaXiaoJi",0.2f);
 

@@ -180,6 +180,7 @@ public class JinGuangStart : MonoBehaviour
         AudioSource audioYouPiao = audioYouPiaoObj.gameObject.AddComponent<AudioSource>();
         audioYouPiao.clip = audioClipYouPiao;
         audioYouPiao.Play();
+        Destroy(audioYouPiaoObj, audioClipYouPiao.length);
 
     }
 }

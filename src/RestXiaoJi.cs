@@ -42,7 +42,6 @@ public class RestXiaoJi : MonoBehaviour {
     public void RestScene()
     {
         Debug.Log("14648");
-        //实在不知道为什么响应-事件-多次注册，所以不得已而为之
         if (transform.name == "SiJiRoot")
         {
             Debug.Log("chongxinakaishi");

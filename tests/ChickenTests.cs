@@ -48,6 +48,10 @@ namespace Tests
 				Assert.Equal(new[] { "[Animation] JiModel: Move", "[Animation] JiModel: ZhuoDan", "[Animation] jidan(Clone): dan0",
 					"[Audio] jidan(Clone) plays xiaoji", "[Animation] JiModel: IDLE" }, s.Since(mark).Where(l => l.StartsWith("[Animation]") || l.StartsWith("[Audio] jidan")));
 				Assert.Null(Engine.Find("jidan(Clone)"));
+				// A tap on nothing after the peck sends the hen nowhere.
+				mark = s.Mark();
+				s.Run("tap 540 1900", "wait 1");
+				Assert.Equal(0, s.Count("JiModel: Move", mark));
 			}
 		}
 
@@ -72,6 +76,10 @@ namespace Tests
 				mark = s.Mark();
 				s.Run("send SijiChuChang/ZhuoDan ZhuanHuan", "wait 6");
 				Assert.Contains("[Animation] xiaoji 1(Clone): IdleXiaoJi", s.Since(mark));
+				// A tap that misses the chick leaves its random moves on.
+				mark = s.Mark();
+				s.Run("tap 540 1900", "wait 6");
+				Assert.Equal(1, s.Count("xiaoji 1(Clone): RunXiaoJi", mark) + s.Count("xiaoji 1(Clone): ZhuoShiXiaoJi", mark));
 				mark = s.Mark();
 				s.Run("tap 829 439");
 				Assert.Equal(new[] { "[Animation] xiaoji 1(Clone): ShuoHuaXiaoJi", "[Audio] XiaoJiSource plays line2" },
@@ -212,6 +220,11 @@ namespace Tests
 				Assert.False(On("GongJi") || On("MuJi") || On("UI"));
 				s.Run("wait 1.5");
 				Assert.True(On("GongJi"));
+				// Shown again, the UI's buttons still restart the show once a click.
+				s.Run("send SijiChuChang/ZhuoDan AplhaAnim", "wait 1");
+				mark = s.Mark();
+				s.Run("click SijiChuChang/UI/ChongBo");
+				Assert.Equal(1, s.Count("chongxinakaishi", mark));
 			}
 		}
 	}
