@@ -58,8 +58,10 @@ namespace Hosts
 					string file = Path.Combine(root, Uri.UnescapeDataString(path.TrimStart('/')));
 					bool found = !path.Contains("..") && File.Exists(file);
 					byte[] body = found ? File.ReadAllBytes(file) : Encoding.ASCII.GetBytes("not found");
+					// Proxy-Connection as well: a client that reaches the server as its proxy reads that one,
+					// and would otherwise send its next request on this closed connection.
 					string head = (found ? "HTTP/1.1 200 OK" : "HTTP/1.1 404 Not Found") +
-						"\r\nContent-Length: " + body.Length + "\r\nContent-Type: application/octet-stream\r\nConnection: close\r\n\r\n";
+						"\r\nContent-Length: " + body.Length + "\r\nContent-Type: application/octet-stream\r\nConnection: close\r\nProxy-Connection: close\r\n\r\n";
 					byte[] h = Encoding.ASCII.GetBytes(head);
 					s.Write(h, 0, h.Length);
 					int chunk = rate > 0 ? Math.Max(1, rate / 10) : body.Length;
