@@ -64,6 +64,7 @@ public class ClikMove : MonoBehaviour
 
 				gongJi.transform.LookAt(mTargetPos);
 				isMove = true;
+
 			}
 		}
 
