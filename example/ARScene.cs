@@ -60,7 +60,7 @@ namespace Example
 				downloads, threads, bundles, replay, music, tools }.Concat(Targets()).ToArray();
 		}
 
-		/// <summary>The image targets (jobs 1-5), hidden until the tracker finds them. A target's content
+		/// <summary>The image targets, hidden until the tracker finds them. A target's content
 		/// comes from "&lt;name&gt;Android.bundle" (a model, or the mini scenes that the bundle assets "siji"
 		/// and "bianpao" stand for), from a video plane (ptvideo/tmvideo), or is laid out here.</summary>
 		static GameObject[] Targets()
@@ -92,7 +92,7 @@ namespace Example
 			return target;
 		}
 
-		/// <summary>Music and narration (job 13): LoadSound hands its clips to SoundControl, SoundManager
+		/// <summary>Music and narration: LoadSound hands its clips to SoundControl, SoundManager
 		/// finds clips by name, ClickButtonAudio plays the background music and swaps its buttons.</summary>
 		static GameObject Music()
 		{

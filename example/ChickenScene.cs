@@ -1,4 +1,4 @@
-// The chicken scene "siji" (jobs 7-9), the prefab that the siji target's bundle asset stands for.
+// The chicken scene "siji", the prefab that the siji target's bundle asset stands for.
 // "SiJiRoot" (RestXiaoJi) holds the show "SijiChuChang" (JinGuangStart): the chicks' voice, the ground
 // and ClickMoveNew ("ChuChang"), the two hens that the greeting brings in, its effects and sounds,
 // ZhuoDan's events with the banner, the sun and the UI (replay and play buttons), and the hidden

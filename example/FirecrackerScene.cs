@@ -1,4 +1,4 @@
-// The firecracker scene (jobs 10-12), laid out from what its scripts look up: the choice, five strings,
+// The firecracker scene, laid out from what its scripts look up: the choice, five strings,
 // the firework, the tap firecrackers, the match and its box, the first-use hints and a spinner.
 // The camera (root/ARCamera at (0,0,-10), looking +z) sees the strings and the match 36 units ahead,
 // where yihuochai holds the dragged match; the tap firecrackers fly 20 units ahead.

@@ -1,4 +1,4 @@
-// The runner game's prefab (job 6), as the chicken scene's play button instantiates it: RestXiaoJi on
+// The runner game's prefab, as the chicken scene's play button instantiates it: RestXiaoJi on
 // "XiaoJiKuPao", whose child(0) "KuPao" is the game: the intro (cameractive), the camera, the lanes and
 // the hero, the four map slots with the three map prefabs and their props, the sounds and the UI.
 // The hero stands at z 0; a map runs 18 along z up to its slot's position, and the slots pass it.

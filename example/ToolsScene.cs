@@ -1,4 +1,4 @@
-// The AR scene's tools (jobs 14-16; TakePicture sits on the scene's "Takepicture" object): the
+// The AR scene's tools (TakePicture sits on the scene's "Takepicture" object): the
 // screen recorder, the gyro camera mode, the panel that hides the model, and the small helpers.
 using UnityEngine;
 using UnityEngine.UI;

@@ -279,7 +279,7 @@ namespace Tests
 			using (Scene s = new Scene())
 			{
 				Assert.Equal(1, s.Count("unityStarted()"));
-				// The chicken scene is another job's: a blank asset stands in for it here.
+				// The chicken scene is not under test here: a blank asset stands in for it.
 				Put(s.Data, "sijiAndroid.bundle", "siji");
 				Engine.Loading = true;
 				AssetBundle.Register("siji", new GameObject("blank"));

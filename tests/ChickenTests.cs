@@ -7,7 +7,7 @@ using Xunit;
 
 namespace Tests
 {
-	/// <summary>The chicken scene alone (jobs 7-9), tapped on the screen points of root/ARCamera's view.</summary>
+	/// <summary>The chicken scene alone, tapped on the screen points of root/ARCamera's view.</summary>
 	public class ChickenTests
 	{
 		// The rooster and the hen at home; the ground by each of them, and the chick hatched there.

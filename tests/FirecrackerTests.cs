@@ -6,7 +6,7 @@ using Xunit;
 
 namespace Tests
 {
-	/// <summary>The firecracker scene (jobs 10-12). On screen: Match1 at (688,637); the match held at
+	/// <summary>The firecracker scene. On screen: Match1 at (688,637); the match held at
 	/// (540,775) puts its tip on the fuse; a string's "BianPao" at (540,1237); the sky plane above y 960.</summary>
 	public class FirecrackerTests
 	{

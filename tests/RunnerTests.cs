@@ -7,7 +7,7 @@ using Xunit;
 
 namespace Tests
 {
-	/// <summary>The runner game (job 6), loaded alone as `load runner` does.</summary>
+	/// <summary>The runner game, loaded alone as `load runner` does.</summary>
 	public class RunnerTests
 	{
 		static DataManager D { get { return DataManager.Instance; } }
