@@ -207,7 +207,6 @@ public class ClickMoveNew : MonoBehaviour
 		if (animZhuoDan)
 		{
 			buttonDown = false;
-			GameObject playObj = jiDanObj;
 			if (jiIntermediateAnim.GetCurrentAnimatorStateInfo(0).IsName("ZhuoDan"))
 			{
 				// Treats the peck as done at 90% of the ZhuoDan state, before the clip ends.
@@ -220,8 +219,7 @@ public class ClickMoveNew : MonoBehaviour
 					if (danNum >= 2)
 						isDanNum = false;
 
-					// Uses the local copy because jiDanObj is cleared just below.
-					playObj.GetComponent<Animator>().Play("Puoke", 0, 0);
+					jiDanObj.GetComponent<Animator>().Play("Puoke", 0, 0);
 					jiDanObj = null;
 					animZhuoDan = false;
 					buttonDown = true;
@@ -315,7 +313,6 @@ public class ClickMoveNew : MonoBehaviour
 	float RotationRandom()
 	{
         // Random yaw in degrees for the egg, from 0 to 180.
-        float randomr = UnityEngine.Random.Range(0, 180.0f);
-        return randomr;
+        return UnityEngine.Random.Range(0, 180.0f);
 	}
 }

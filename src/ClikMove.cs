@@ -86,10 +86,9 @@ public class ClikMove : MonoBehaviour
 		if (animZhuoDan)
 		{
             buttonDown = false;
-            GameObject dandan = jiDanObj;
             // Restarted every frame while pecking.
-            dandan.GetComponent<Animation>().Play("dan0");
-            Debug.Log(dandan.name);
+            jiDanObj.GetComponent<Animation>().Play("dan0");
+            Debug.Log(jiDanObj.name);
 
 
 

@@ -129,7 +129,6 @@ public class DownLoadManager : MonoBehaviour
 	public void StartDownBundle(string name,GameObject gameObj,string url,string bundleName)
 	{
 		Debug.Log("******hello World*****"+url);
-		string ul = "file://" + url;
 		if(File.Exists(url)){
 			loads[gameObj] = StartCoroutine (Load(name,gameObj,url,bundleName));
 			Debug.Log("you~~~~~~");
@@ -188,7 +187,6 @@ public class DownLoadManager : MonoBehaviour
 	#region Coroutine
 	private IEnumerator DoLoad(string url,string filePath,VideoPlayerBehaviour video,bool web=true)
 	{
-		www = null;
 		Resources.UnloadUnusedAssets();
 		Debug.Log(@"videoUrl:"+url);
 		www = new WWW(url);
@@ -228,7 +226,6 @@ public class DownLoadManager : MonoBehaviour
 
 		Resources.UnloadUnusedAssets();
 		Debug.Log (url);
-		bb = null;
 		bb = AssetBundle.LoadFromFileAsync (url);
 		yield return bb;
 		if (bb.isDone && bb.assetBundle != null) {
@@ -256,8 +253,7 @@ public class DownLoadManager : MonoBehaviour
 			} else {
 				ShowUI = false;
 				jindu.transform.parent.gameObject.SetActive (false);
-				UnityEngine.Object obj = request.asset;
-				bundleManage.pushObject (gameObj, obj, bb);
+				bundleManage.pushObject (gameObj, request.asset, bb);
 				Resources.UnloadUnusedAssets ();
 				System.GC.Collect ();
 				Communication.LoadSucess ("OK");

@@ -11,8 +11,7 @@ public class JiDan : MonoBehaviour {
 	void Start () {
         anim = transform.GetComponent<Animation>();
         audSour = transform.GetComponent<AudioSource>();
-        object obj = Resources.Load("xiaoji");
-        clip = obj as AudioClip;
+        clip = Resources.Load("xiaoji") as AudioClip;
         audSour.clip = clip;
 	}
 	

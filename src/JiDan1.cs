@@ -29,8 +29,7 @@ public class JiDan1 : MonoBehaviour {
         audSour = transform.GetComponent<AudioSource>();
         xiaoJiAudio = GameObject.Find("SijiChuChang/XiaoJiSource").GetComponent<ClickXiaoJiAudio>();
 
-        object obj = Resources.Load("xiaoji");
-        clip = obj as AudioClip;
+        clip = Resources.Load("xiaoji") as AudioClip;
         audSour.clip = clip;
 
         mytime = myWaitTime;

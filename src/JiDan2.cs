@@ -32,8 +32,7 @@ public class JiDan2 : MonoBehaviour {
         audSour = transform.GetComponent<AudioSource>();
         xiaoJiAudio = GameObject.Find("XiaoJiSource").GetComponent<ClickXiaoJiAudio>();
 
-        object obj = Resources.Load("xiaoji");
-        clip = obj as AudioClip;
+        clip = Resources.Load("xiaoji") as AudioClip;
         audSour.clip = clip;
 
         mytime = myWaitTime;

@@ -177,7 +177,7 @@ public class JinGuangStart : MonoBehaviour
         effMuJi.SetActive(true);
         //播放音频
         GameObject audioYouPiaoObj = new GameObject();
-        AudioSource audioYouPiao = audioYouPiaoObj.gameObject.AddComponent<AudioSource>();
+        AudioSource audioYouPiao = audioYouPiaoObj.AddComponent<AudioSource>();
         audioYouPiao.clip = audioClipYouPiao;
         audioYouPiao.Play();
         Destroy(audioYouPiaoObj, audioClipYouPiao.length);

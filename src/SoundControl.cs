@@ -32,7 +32,6 @@ public class SoundControl :MonoBehaviour  {
 	public void pushBGM( AudioClip[] bb){
 		// An empty array is logged as an error, and the current music keeps playing.
 		if (bb.Length > 0) {
-			BGM = new AudioClip[bb.Length];
 			BGM=bb;
 			bgm.Stop ();
 			// Playback restarts at clip 0. i is static, so the clip position is shared by every
@@ -63,7 +62,6 @@ public class SoundControl :MonoBehaviour  {
 	//加载旁白
 	public void pushPB(AudioClip pp){
 		if (pp != null) {
-			pangbai = new AudioClip ();
 			pangbai = pp;
 			pb.clip = pangbai;
 			isPlay = true;

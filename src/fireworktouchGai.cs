@@ -63,9 +63,6 @@ public class fireworktouchGai : MonoBehaviour {
 				// Both branches advance the same counter, so hits and misses together walk through
 				// the seven variants in turn.
 				count++;
-				Vector3 pos = Input.mousePosition;
-				// This z value is set but never used, since the hit branch aims at hit.point.
-				pos.z = 20;
 				if (count > 7) 
 				{
 					count = 1;
