@@ -70,55 +70,55 @@ public class fireworktouchGai : MonoBehaviour {
 				switch (count) 
 				{
 					case 1:
-                        GameObject fire = Instantiate(this.fire1, firework.transform.position,Quaternion.identity) as GameObject;
-                        fire.transform.parent = plane1.transform;
-                        fire.AddComponent<fireworkmove>();
-                        fire.GetComponent<fireworkmove>().endMarker = hit.point;
+                        GameObject fireClone1 = Instantiate(fire1, firework.transform.position,Quaternion.identity) as GameObject;
+                        fireClone1.transform.parent = plane1.transform;
+                        fireClone1.AddComponent<fireworkmove>();
+                        fireClone1.GetComponent<fireworkmove>().endMarker = hit.point;
                         // Fireworks are given 6 s, twice the firecrackers' 3 s, before they are
                         // destroyed.
-                        Destroy(fire, 6f);
+                        Destroy(fireClone1, 6f);
 					break;
 					case 2:
-                        GameObject fire1 = Instantiate(this.fire2, firework.transform.position,Quaternion.identity) as GameObject;
-                        fire1.transform.parent = plane1.transform;
-                        fire1.AddComponent<fireworkmove>();
-                        fire1.GetComponent<fireworkmove>().endMarker = hit.point;
-                        Destroy(fire1, 6f);
+                        GameObject fireClone2 = Instantiate(fire2, firework.transform.position,Quaternion.identity) as GameObject;
+                        fireClone2.transform.parent = plane1.transform;
+                        fireClone2.AddComponent<fireworkmove>();
+                        fireClone2.GetComponent<fireworkmove>().endMarker = hit.point;
+                        Destroy(fireClone2, 6f);
 					break;
 					case 3:
-                        GameObject fire2 = Instantiate(this.fire3, firework.transform.position, Quaternion.identity) as GameObject;
-                        fire2.transform.parent = plane1.transform;
-                        fire2.AddComponent<fireworkmove>();
-                        fire2.GetComponent<fireworkmove>().endMarker = hit.point;
-                        Destroy(fire2, 6f);
+                        GameObject fireClone3 = Instantiate(fire3, firework.transform.position, Quaternion.identity) as GameObject;
+                        fireClone3.transform.parent = plane1.transform;
+                        fireClone3.AddComponent<fireworkmove>();
+                        fireClone3.GetComponent<fireworkmove>().endMarker = hit.point;
+                        Destroy(fireClone3, 6f);
                         break;
 					case 4:
-                        GameObject fire3 = Instantiate(this.fire4, firework.transform.position, Quaternion.identity) as GameObject;
-                        fire3.transform.parent = plane1.transform;
-                        fire3.AddComponent<fireworkmove>();
-                        fire3.GetComponent<fireworkmove>().endMarker = hit.point;
-                        Destroy(fire3, 6f);
+                        GameObject fireClone4 = Instantiate(fire4, firework.transform.position, Quaternion.identity) as GameObject;
+                        fireClone4.transform.parent = plane1.transform;
+                        fireClone4.AddComponent<fireworkmove>();
+                        fireClone4.GetComponent<fireworkmove>().endMarker = hit.point;
+                        Destroy(fireClone4, 6f);
                         break;
 					case 5:
-                        GameObject fire4 = Instantiate(this.fire5, firework.transform.position, Quaternion.identity) as GameObject;
-                        fire4.transform.parent = plane1.transform;
-                        fire4.AddComponent<fireworkmove>();
-                        fire4.GetComponent<fireworkmove>().endMarker = hit.point;
-                        Destroy(fire4, 6f);
+                        GameObject fireClone5 = Instantiate(fire5, firework.transform.position, Quaternion.identity) as GameObject;
+                        fireClone5.transform.parent = plane1.transform;
+                        fireClone5.AddComponent<fireworkmove>();
+                        fireClone5.GetComponent<fireworkmove>().endMarker = hit.point;
+                        Destroy(fireClone5, 6f);
                         break;
 					case 6:
-                        GameObject fire5 = Instantiate(this.fire6, firework.transform.position, Quaternion.identity) as GameObject;
-                        fire5.transform.parent = plane1.transform;
-                        fire5.AddComponent<fireworkmove>();
-                        fire5.GetComponent<fireworkmove>().endMarker = hit.point;
-                        Destroy(fire5, 6f);
+                        GameObject fireClone6 = Instantiate(fire6, firework.transform.position, Quaternion.identity) as GameObject;
+                        fireClone6.transform.parent = plane1.transform;
+                        fireClone6.AddComponent<fireworkmove>();
+                        fireClone6.GetComponent<fireworkmove>().endMarker = hit.point;
+                        Destroy(fireClone6, 6f);
                         break;
 					case 7:
-                        GameObject fire6 = Instantiate(this.fire7, firework.transform.position, Quaternion.identity) as GameObject;
-                        fire6.transform.parent = plane1.transform;
-                        fire6.AddComponent<fireworkmove>();
-						fire6.GetComponent<fireworkmove>().endMarker = hit.point;
-                        Destroy(fire6, 6f);
+                        GameObject fireClone7 = Instantiate(fire7, firework.transform.position, Quaternion.identity) as GameObject;
+                        fireClone7.transform.parent = plane1.transform;
+                        fireClone7.AddComponent<fireworkmove>();
+						fireClone7.GetComponent<fireworkmove>().endMarker = hit.point;
+                        Destroy(fireClone7, 6f);
                         break;
 
                     default:
