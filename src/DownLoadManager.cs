@@ -37,7 +37,7 @@ public class DownLoadManager : MonoBehaviour
 	private bool loadbundle;
 	private bool loadvideo;
 	private ThreadTest thread;
-	private AssetBundleCreateRequest bb;
+	private AssetBundleCreateRequest bundleRequest;
 	private Dictionary<GameObject, Coroutine> loads = new Dictionary<GameObject, Coroutine> ();
 
 	[HideInInspector]
@@ -45,7 +45,7 @@ public class DownLoadManager : MonoBehaviour
 	[HideInInspector]
 	public bool complte;
 	[HideInInspector]
-	public Info foo;
+	public Info finishedInfo;
 
 	public string SeverUrl;
 
@@ -74,9 +74,9 @@ public class DownLoadManager : MonoBehaviour
 			Debug.Log ("--------------------------------------------");
 		}
 		jindu.transform.parent.gameObject.SetActive (ShowUI);
-		thread = ThreadTest.Getinstant ();
-		bb = null;
-		foo = null;
+		thread = ThreadTest.GetInstance ();
+		bundleRequest = null;
+		finishedInfo = null;
 		timejindu = 0;
 		www = null;
 	}
@@ -90,7 +90,7 @@ public class DownLoadManager : MonoBehaviour
 			time = 0;
 		}
 		if (complte) {
-			startdown (foo);
+			startdown (finishedInfo);
 			complte = false;
 		}
 		loading ();
@@ -116,12 +116,12 @@ public class DownLoadManager : MonoBehaviour
 				ShowUI = true;
 			}
 			jindu.GetComponent<Text>().text = timejindu + "%";
-		}else if(!bundleManage.loading.activeSelf && timejindu == 0 && (bb!=null && !bb.isDone)){
+		}else if(!bundleManage.loading.activeSelf && timejindu == 0 && (bundleRequest!=null && !bundleRequest.isDone)){
 			if (!ShowUI) {
 				jindu.transform.parent.gameObject.SetActive (true);
 				ShowUI = true;
 			}
-			int a = (int)(bb.progress * 100);
+			int a = (int)(bundleRequest.progress * 100);
 			jindu.GetComponent<Text>().text = a + "%";
 		}
 	}
@@ -133,20 +133,20 @@ public class DownLoadManager : MonoBehaviour
 			loads[gameObj] = StartCoroutine (Load(name,gameObj,url,bundleName));
 			Debug.Log("you~~~~~~");
 		} else{
-			string urll = "http://downloads.example/" + name+".bundle";
+			string downUrl = "http://downloads.example/" + name+".bundle";
 			Info info = new Info (name, gameObj, url, bundleName);
-			thread.LoadBundle (urll,url, info);
+			thread.LoadBundle (downUrl,url, info);
 			Debug.Log ("wu~~~~~~");
 		}
 	}
 
-	public void startdown(Info fo)
+	public void startdown(Info info)
 	{
-		if (fo != null) {
-			if (fo.obj.activeSelf) {
-				loads[fo.obj] = StartCoroutine (Load (fo.name, fo.obj, fo.url, fo.bundleName));
+		if (info != null) {
+			if (info.obj.activeSelf) {
+				loads[info.obj] = StartCoroutine (Load (info.name, info.obj, info.url, info.bundleName));
 			}
-			foo = null;
+			finishedInfo = null;
 		}
 	}
 
@@ -226,9 +226,9 @@ public class DownLoadManager : MonoBehaviour
 
 		Resources.UnloadUnusedAssets();
 		Debug.Log (url);
-		bb = AssetBundle.LoadFromFileAsync (url);
-		yield return bb;
-		if (bb.isDone && bb.assetBundle != null) {
+		bundleRequest = AssetBundle.LoadFromFileAsync (url);
+		yield return bundleRequest;
+		if (bundleRequest.isDone && bundleRequest.assetBundle != null) {
 			timejindu = 0;
 			if (jindu.transform.parent.gameObject.activeSelf) {
 				jindu.transform.parent.gameObject.SetActive (false);
@@ -237,7 +237,7 @@ public class DownLoadManager : MonoBehaviour
 				bundleManage.loading.SetActive (true);
 			}
 			bundleManage.pushName (gameObj.name);
-			AssetBundleRequest request = bb.assetBundle.LoadAssetAsync (bundleName, typeof(GameObject));
+			AssetBundleRequest request = bundleRequest.assetBundle.LoadAssetAsync (bundleName, typeof(GameObject));
 			Debug.Log (bundleName);
 			while (!request.isDone) {
 				yield return null;
@@ -248,12 +248,12 @@ public class DownLoadManager : MonoBehaviour
 			EasyImageTargetBehaviour targetBehaviour = gameObj.GetComponent<EasyImageTargetBehaviour> ();
 			if (!targetBehaviour) {
 				Debug.Log ("faild~~~~~~~~~~~");
-				bb.assetBundle.Unload (false);
+				bundleRequest.assetBundle.Unload (false);
 				Communication.LoadFaile ("faile");
 			} else {
 				ShowUI = false;
 				jindu.transform.parent.gameObject.SetActive (false);
-				bundleManage.pushObject (gameObj, request.asset, bb);
+				bundleManage.pushObject (gameObj, request.asset, bundleRequest);
 				Resources.UnloadUnusedAssets ();
 				System.GC.Collect ();
 				Communication.LoadSucess ("OK");

@@ -10,7 +10,7 @@ using EasyAR;
 /// download has finished.
 /// </summary>
 public class ThreadTest : MonoBehaviour {
-	private static ThreadTest instant;
+	private static ThreadTest Instance;
 	//用来管理加载资源线程
 	Dictionary<BundleThread, Thread> bundle; 
 	Dictionary<VideoThread, Thread> video; 
@@ -18,13 +18,13 @@ public class ThreadTest : MonoBehaviour {
 		
 	}
 	void Awake(){
-		instant = this;
+		Instance = this;
 	}
-	public static ThreadTest Getinstant(){
-		if (instant == null) {
-			instant=(ThreadTest)FindObjectOfType(typeof(ThreadTest));
+	public static ThreadTest GetInstance(){
+		if (Instance == null) {
+			Instance=(ThreadTest)FindObjectOfType(typeof(ThreadTest));
 		}
-		return instant;
+		return Instance;
 	}
 	
 	void Start () {
@@ -34,15 +34,15 @@ public class ThreadTest : MonoBehaviour {
 	}
 	/// <summary>
 	/// The thread only starts the download. WebClient then runs it asynchronously, and completion
-	/// is reported through the k flag.
+	/// is reported through the done flag.
 	/// </summary>
-	public void LoadBundle(string _urls, string _localPath,Info fo){
-		BundleThread k = new BundleThread (_urls, _localPath,fo);
+	public void LoadBundle(string _urls, string _localPath,Info info){
+		BundleThread job = new BundleThread (_urls, _localPath,info);
 		
-		Thread threadk = new Thread (k.DownLoadImage);
-		threadk.Start ();
+		Thread thread = new Thread (job.DownLoad);
+		thread.Start ();
 		// The dictionaries are created in Start, so calls that come earlier find them null.
-		bundle.Add (k, threadk);
+		bundle.Add (job, thread);
 	}
 	void Update () {
 		if (bundle.Count > 0) {
@@ -53,9 +53,9 @@ public class ThreadTest : MonoBehaviour {
 			for(int i=0;i<bundle.Count;i++){
 				if(bundle.ContainsKey(_key[i])){
 				
-				// k is set on a WebClient callback thread. The entry is removed here, on Unity's
+				// done is set on a WebClient callback thread. The entry is removed here, on Unity's
 				// main thread.
-				if(_key[i].k){
+				if(_key[i].done){
 					bundle[_key[i]].Abort();
 					bundle.Remove(_key[i]);
 					Debug.Log("guanbixiancheng");
@@ -69,7 +69,7 @@ public class ThreadTest : MonoBehaviour {
 			video.Keys.CopyTo(_key,0);
 			for(int i=0;i<video.Count;i++){
 				if(video.ContainsKey(_key[i])){
-					if(_key[i].k){
+					if(_key[i].done){
 						video[_key[i]].Abort();
 						video.Remove(_key[i]);
 						Debug.Log("guanbixiancheng");
@@ -84,11 +84,11 @@ public class ThreadTest : MonoBehaviour {
 	/// _localPath.
 	/// </summary>
 	public void LoadVideo(string _urls, string _localPath, VideoPlayerBehaviour video ){
-		VideoThread k = new VideoThread (_urls, _localPath,video);
+		VideoThread job = new VideoThread (_urls, _localPath,video);
 		
-		Thread threadk = new Thread (k.DownLoadImage);
-		threadk.Start ();
-		this.video.Add (k, threadk);
+		Thread thread = new Thread (job.DownLoad);
+		thread.Start ();
+		this.video.Add (job, thread);
 	}
 }
 /// <summary>
@@ -98,20 +98,20 @@ public class BundleThread{
 	public string _url;
 	public string _filePath;
 	private DownLoadManager download;
-	private Info fo;
+	private Info info;
 	/// <summary>
 	/// Set on completion of any kind, so the thread is dropped whether or not the download worked.
 	/// </summary>
-	public bool k;//判断线程是否下载完成
-	public BundleThread(string url,string filePath,Info fo){
+	public bool done;//判断线程是否下载完成
+	public BundleThread(string url,string filePath,Info info){
 		_url = url;
 		this._filePath = filePath;
 		this.download = DownLoadManager.GetInstance();
-		this.fo = fo;
-		k = false;
+		this.info = info;
+		done = false;
 		
 	}
-	public void DownLoadImage(){
+	public void DownLoad(){
 		WebClient webclient = new WebClient ();
 		webclient.DownloadProgressChanged += new DownloadProgressChangedEventHandler (c_DownloadProgressChanged);
 		webclient.DownloadFileCompleted += new System.ComponentModel.AsyncCompletedEventHandler (c_AsyncCompletedEventHandler);
@@ -124,12 +124,12 @@ public class BundleThread{
 		// Runs on a WebClient thread. It only hands over the Info and sets flags for the main
 		// thread to act on; a failed download is not handed over, and the file it left is removed.
 		if (e.Error == null && !e.Cancelled) {
-			download.foo=fo;
+			download.finishedInfo=info;
 			download.complte = true;
 		} else {
 			System.IO.File.Delete (_filePath);
 		}
-		k = true;
+		done = true;
 		UnityEngine.Debug.Log("xiaziawancheng");
 	}
 	void c_DownloadProgressChanged(object sender, DownloadProgressChangedEventArgs e)
@@ -153,15 +153,15 @@ public class VideoThread{
 	public string _url;
 	public string _filePath;
 	private VideoPlayerBehaviour _video;
-	public bool k;//判断线程是否下载完成
+	public bool done;//判断线程是否下载完成
 	public VideoThread(string url,string filePath,VideoPlayerBehaviour video){
 		_url = url;
 		this._filePath = filePath;
 		this._video = video;
-		k = false;
+		done = false;
 		
 	}
-	public void DownLoadImage(){
+	public void DownLoad(){
 		WebClient webclient = new WebClient ();
 		webclient.DownloadProgressChanged += new DownloadProgressChangedEventHandler (c_DownloadProgressChanged);
 		webclient.DownloadFileCompleted += new System.ComponentModel.AsyncCompletedEventHandler (c_AsyncCompletedEventHandler);
@@ -177,7 +177,7 @@ public class VideoThread{
 		} else {
 			System.IO.File.Delete (_filePath);
 		}
-		k = true;
+		done = true;
 		UnityEngine.Debug.Log("xiaziawancheng");
 	}
 	void c_DownloadProgressChanged(object sender, DownloadProgressChangedEventArgs e)

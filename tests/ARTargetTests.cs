@@ -261,13 +261,13 @@ namespace Tests
 				Assert.False(pt.IsOpen || tm.IsOpen);
 				// A failed download opens nothing and leaves no file.
 				int mark = s.Mark();
-				ThreadTest.Getinstant().LoadVideo("http://videos.example/none.mp4", s.Data + "/tmvideo-a-b.mp4", tm);
+				ThreadTest.GetInstance().LoadVideo("http://videos.example/none.mp4", s.Data + "/tmvideo-a-b.mp4", tm);
 				Until(() => s.Count("guanbixiancheng", mark) == 1);
 				s.Run("frames 2");
 				Assert.Equal(0, s.Count("[Video]", mark));
 				Assert.False(File.Exists(Path.Combine(s.Data, "tmvideo-a-b.mp4")));
 				Get<ObjectControl>("ptvideo-a-b").LoadMP4(pt);
-				ThreadTest.Getinstant().LoadVideo("http://videos.example/tmvideo-a-b.mp4", s.Data + "/tmvideo-a-b.mp4", tm);
+				ThreadTest.GetInstance().LoadVideo("http://videos.example/tmvideo-a-b.mp4", s.Data + "/tmvideo-a-b.mp4", tm);
 				Until(() => pt.IsOpen && tm.IsOpen);
 				Assert.True(File.Exists(Path.Combine(s.Data, "ptvideo-a-b.mp4")) && File.Exists(Path.Combine(s.Data, "tmvideo-a-b.mp4")));
 			}
