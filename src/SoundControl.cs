@@ -9,7 +9,7 @@ public class SoundControl :MonoBehaviour  {
 	private AudioSource bgm;
 	private AudioSource pb;
 	private static SoundControl Instance;
-	private static int i;
+	private static int bgmIndex;
 	private static bool isPlay=true;// 控制播放
 	public  static SoundControl GetInstance(){
 		if (Instance == false) {
@@ -28,15 +28,15 @@ public class SoundControl :MonoBehaviour  {
 	/// <summary>
 	/// //加载背景音乐
 	/// </summary>
-	/// <param name="bb">Bb.</param>
-	public void pushBGM( AudioClip[] bb){
+	/// <param name="clips">The background clips.</param>
+	public void pushBGM( AudioClip[] clips){
 		// An empty array is logged as an error, and the current music keeps playing.
-		if (bb.Length > 0) {
-			BGM=bb;
+		if (clips.Length > 0) {
+			BGM=clips;
 			bgm.Stop ();
-			// Playback restarts at clip 0. i is static, so the clip position is shared by every
-			// instance.
-			i = 0;
+			// Playback restarts at clip 0. bgmIndex is static, so the clip position is shared by
+			// every instance.
+			bgmIndex = 0;
 			bgm.clip =BGM[0];
 			bgm.Play ();
 			isPlay = true;
@@ -60,9 +60,9 @@ public class SoundControl :MonoBehaviour  {
 		
 	}
 	//加载旁白
-	public void pushPB(AudioClip pp){
-		if (pp != null) {
-			pangbai = pp;
+	public void pushPB(AudioClip clip){
+		if (clip != null) {
+			pangbai = clip;
 			pb.clip = pangbai;
 			isPlay = true;
 			pb.Play ();
@@ -81,24 +81,24 @@ public class SoundControl :MonoBehaviour  {
 			pb.Stop ();
 			
 		}
-		i = 0;
+		bgmIndex = 0;
 		isPlay = false;
 	}
 	//播放交互音乐
 	public void onChick(string play){
 		// play must parse as an integer. "0" stops the music, "1" moves to the next clip and wraps
-		// after the last one, and other values do nothing. With 3 clips and i at 2, "1" plays clip
-		// 0.
+		// after the last one, and other values do nothing. With 3 clips and bgmIndex at 2, "1" plays
+		// clip 0.
 		int index = int.Parse (play);
 		if (index == 0) {//暂停播放
 			bgm.Stop ();
 
 		} else if (index == 1) {//播放
-			i = i + 1;
-			if (i > BGM.Length - 1) {
-				i = 0;
+			bgmIndex = bgmIndex + 1;
+			if (bgmIndex > BGM.Length - 1) {
+				bgmIndex = 0;
 			}
-			bgm.clip =BGM[i];
+			bgm.clip =BGM[bgmIndex];
 				bgm.Play ();
 		}
 	
@@ -111,11 +111,11 @@ public class SoundControl :MonoBehaviour  {
 		if (!isPlay) {
 			bgm.Stop ();
 		} else if(isPlay){
-			i = i + 1;
-			if (i > BGM.Length - 1) {
-				i = 0;
+			bgmIndex = bgmIndex + 1;
+			if (bgmIndex > BGM.Length - 1) {
+				bgmIndex = 0;
 			}
-			bgm.clip =BGM[i];
+			bgm.clip =BGM[bgmIndex];
 
 			bgm.Play ();
 

@@ -6,7 +6,7 @@ public class SoundManager : MonoBehaviour {
 	public List<AudioClip> my_sound;//声音
 	Dictionary<string,AudioClip> sound;
 	private static SoundManager Instance;
-	private bool k;
+	private bool isLoaded;
 	private SoundManager(){
 
 	}
@@ -15,12 +15,12 @@ public class SoundManager : MonoBehaviour {
 	public void LateUpdate () {
 		// The lookup is built once, on the first LateUpdate. Clip names must be unique, because
 		// Dictionary.Add throws on a duplicate key.
-		if (!k) {
+		if (!isLoaded) {
 			sound=new Dictionary<string, AudioClip>();
-			foreach(AudioClip fo in my_sound){
-				sound.Add(fo.name,fo);
+			foreach(AudioClip clip in my_sound){
+				sound.Add(clip.name,clip);
 			}
-			k=true;
+			isLoaded=true;
 		}
 	}
 	public SoundManager GetInstance(){
@@ -30,12 +30,12 @@ public class SoundManager : MonoBehaviour {
 		return Instance;
 	}
 	public AudioClip FindAudio(string name){
-		AudioClip fo = null;
+		AudioClip clip = null;
 		// Returns null before that first LateUpdate, when no clips are loaded, or when the name is
 		// not found.
-		if (k && sound.Count > 0) {
-			sound.TryGetValue(name,out fo);
+		if (isLoaded && sound.Count > 0) {
+			sound.TryGetValue(name,out clip);
 		}
-		return fo;
+		return clip;
 	}
 }
