@@ -39,13 +39,13 @@ public class Click : MonoBehaviour {
 
 	void Update () {
 		if (targetRotatZ!=999) {  //插值翻转
-			Quaternion targetRotatz=Quaternion.Euler(0,0,targetRotatZ);
-			transform.localRotation=Quaternion.Lerp(transform.localRotation,targetRotatz,RotatSpeed*Time.deltaTime);	
+			Quaternion targetRotation=Quaternion.Euler(0,0,targetRotatZ);
+			transform.localRotation=Quaternion.Lerp(transform.localRotation,targetRotation,RotatSpeed*Time.deltaTime);	
 			// The flip counts as done once the absolute quaternion z is within 0.1 of the target.
 			// For -180 the target z is -1, so it ends at |z| ≥ 0.9; for 0 it ends at |z| ≤ 0.1. It
 			// then snaps, clears the 999 sentinel and starts the matching video.
-			if((Mathf.Abs(targetRotatz.z)>Mathf.Abs(transform.localRotation.z)&&Mathf.Abs(targetRotatz.z)-Mathf.Abs(transform.localRotation.z)<=0.1f)||(Mathf.Abs(targetRotatz.z)<Mathf.Abs(transform.localRotation.z)&&Mathf.Abs(transform.localRotation.z)-Mathf.Abs(targetRotatz.z)<=0.1f)){  //判断是否翻转完成
-				transform.localRotation=targetRotatz;
+			if((Mathf.Abs(targetRotation.z)>Mathf.Abs(transform.localRotation.z)&&Mathf.Abs(targetRotation.z)-Mathf.Abs(transform.localRotation.z)<=0.1f)||(Mathf.Abs(targetRotation.z)<Mathf.Abs(transform.localRotation.z)&&Mathf.Abs(transform.localRotation.z)-Mathf.Abs(targetRotation.z)<=0.1f)){  //判断是否翻转完成
+				transform.localRotation=targetRotation;
 				targetRotatZ=999;
 				PlayVideo();
 			}		

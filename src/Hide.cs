@@ -10,7 +10,7 @@ public class Hide : MonoBehaviour {
 	/// <summary>
 	/// Passing true shows the object and false hides it.
 	/// </summary>
-	public void IsHide(bool hh) {
-        transform.gameObject.active = hh;
+	public void IsHide(bool show) {
+        transform.gameObject.active = show;
     }
 }
