@@ -10,7 +10,7 @@ namespace Example
 {
 	public static class RunnerScene
 	{
-		const float MapLength = 18;
+		public const float MapLength = 18;
 
 		public static GameObject Build()
 		{
@@ -34,8 +34,8 @@ namespace Example
 			ARScene.Set(manager, "effce", Hidden(Obj("effect", player)));
 			// The exit slot (index 2) is the farthest: a slot that passes the hero goes back there.
 			float[] slots = { 1, 2, 4, 3 };
-			GameObject[] pots = new GameObject[4];
-			for (int i = 0; i < 4; i++) pots[i] = Obj("slot" + i, map, new Vector3(0, 0, slots[i] * MapLength));
+			GameObject[] pots = new GameObject[slots.Length];
+			for (int i = 0; i < slots.Length; i++) pots[i] = Obj("slot" + i, map, new Vector3(0, 0, slots[i] * MapLength));
 			ARScene.Set(manager, "mapsPot", pots);
 			GameObject[] props = { Prop("obstacle", "obstacle", 2), Prop("coin", "prop", 1), Prop("bigcoin", "prop", 1), Prop("tree", "obstacle", 2) };
 			ARScene.Set(manager, "maps", new[] { Map("map0", 0, props), Map("map1", 1, props), Map("map2", 2, props) });

@@ -233,10 +233,10 @@ namespace Tests
 				Assert.False(Host.Find("EndUI").activeSelf);
 				Assert.Equal(new[] { 0, 0 }, new[] { D.score, D.count });
 				Assert.False(D.isPlay);
-				Assert.Equal(18, Slot0);
+				Assert.Equal(RunnerScene.MapLength, Slot0);
 				s.Run("send UI/ready ReadyGoOver", "frames 2");
 				Assert.Equal("0", Host.Find("FenshuNum/scoreText").GetComponent<Text>().text);
-				Assert.True(Slot0 < 18);
+				Assert.True(Slot0 < RunnerScene.MapLength);
 			}
 		}
 	}
